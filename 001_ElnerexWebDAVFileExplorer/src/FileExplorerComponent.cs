@@ -123,14 +123,12 @@ namespace Elnerex.WebDAVFileExplorer
 		#region Commands handling
 		private void _fileAndFolderCommand_Click()
 		{
-			// All three commands read the caption of _fileCommand. Only the fetch type passed in
-			// differs between them.
-			insertFileExplorerTopic(_fileCommand, "FileFolder");
+			insertFileExplorerTopic(_fileAndFolderCommand, "FileFolder");
 		}
 
 		private void _folderCommand_Click()
 		{
-			insertFileExplorerTopic(_fileCommand, "Folder");
+			insertFileExplorerTopic(_folderCommand, "Folder");
 
 		}
 

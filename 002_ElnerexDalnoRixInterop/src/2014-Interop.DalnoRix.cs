@@ -70,11 +70,11 @@ namespace Elnerex.DalnoRix.Interop
     public interface IExportFilterEvents
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
-        void Export([In, MarshalAs(UnmanagedType.Interface)] Elnerex.DalnoRix.Interop.Document pDocument, [In, MarshalAs(UnmanagedType.BStr)] string pFileName, out bool pSucceeded);
+        void Export([In, MarshalAs(UnmanagedType.Interface)] Elnerex.DalnoRix.Interop.Document pDocument, [In, MarshalAs(UnmanagedType.BStr)] string pFileName, ref bool pSucceeded);
         [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
-        void GetIcon([MarshalAs(UnmanagedType.BStr)] out string ppPathToIcon);
+        void GetIcon([MarshalAs(UnmanagedType.BStr)] ref string ppPathToIcon);
         [DispId(3), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
-        void HasTopicOptionsMode(out bool pHasTopicOptionsMode);
+        void HasTopicOptionsMode(ref bool pHasTopicOptionsMode);
         [DispId(4), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall)]
         void InvokeTopicOptionsMode();
     }

@@ -121,5 +121,29 @@ namespace Elnerex.DalnoRix.Interop
         
         [DispId(0x111d9), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool GetCustomAttributeIsPersonalized([In, MarshalAs(UnmanagedType.BStr)] string Uri);
+
+        [DispId(0x3e9)]
+        public virtual extern Document ActiveDocument { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(0x3ea)]
+        public virtual extern Documents VisibleDocuments { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(0x3eb)]
+        public virtual extern int ActiveFrameHWnd { get; }
+
+        [DispId(0x2b)]
+        public virtual extern string this[[In] MmDirectory directory] { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        [DispId(0x3ec)]
+        public virtual extern BusinessTypes BusinessTypes { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(0x3ed)]
+        public virtual extern Events Events { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(0x3ee)]
+        public virtual extern Commands Commands { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(0x3ef)]
+        public virtual extern Ribbon Ribbon { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

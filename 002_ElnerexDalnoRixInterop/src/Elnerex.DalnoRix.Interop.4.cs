@@ -101,6 +101,9 @@ namespace Elnerex.DalnoRix.Interop
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(70100)]
         public virtual extern bool ContainsCommand([In, MarshalAs(UnmanagedType.Interface)] Command pCommand);
+
+        [DispId(70101)]
+        public virtual extern RibbonTabs Tabs { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
     /// <summary>
@@ -111,6 +114,9 @@ namespace Elnerex.DalnoRix.Interop
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(70100)]
         public virtual extern void Delete();
+
+        [DispId(70101)]
+        public virtual extern Controls GroupControls { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
     /// <summary>
@@ -241,6 +247,21 @@ namespace Elnerex.DalnoRix.Interop
 
         [MethodImpl(MethodImplOptions.InternalCall), DispId(60103)]
         public virtual extern bool CanPasteSpecial([In] MmPasteSpecialPriority pastePriority, [In, Optional, DefaultParameterValue(0), MarshalAs(UnmanagedType.Struct)] object pClipboard);
+
+        [DispId(300101)]
+        public virtual extern Topic PrimaryTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300102)]
+        public virtual extern bool IsMultiple { get; }
+
+        [DispId(300103)]
+        public virtual extern bool HasTopic { get; }
+
+        [DispId(300104)]
+        public virtual extern bool IsEmpty { get; }
+
+        [DispId(300105)]
+        public virtual extern bool IsValid { get; }
     }
 
     /// <summary>

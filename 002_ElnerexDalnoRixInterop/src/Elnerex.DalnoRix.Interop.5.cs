@@ -241,6 +241,12 @@ namespace Elnerex.DalnoRix.Interop {
   [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
   public class TableDefinitionClass : ITableDefinition, TableDefinition, ITableDefinitionEvents_Event {
+    public virtual extern event ITableDefinitionEvents_CanEditChartEventHandler CanEditChart;
+    public virtual extern event ITableDefinitionEvents_CanEditChartPropertiesEventHandler CanEditChartProperties;
+    public virtual extern event ITableDefinitionEvents_CanEditSpreadsheetEventHandler CanEditSpreadsheet;
+    public virtual extern event ITableDefinitionEvents_CanEditSpreadsheetPropertiesEventHandler CanEditSpreadsheetProperties;
+    public virtual extern event ITableDefinitionEvents_CanHaveChartEventHandler CanHaveChart;
+
     
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -271,6 +277,8 @@ namespace Elnerex.DalnoRix.Interop {
   [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
   public class TableTransactionClass : ITableTransaction, TableTransaction, ITableTransactionEvents_Event {
+    public virtual extern event ITableTransactionEvents_ExecuteEventHandler Execute;
+
     
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     [global::System.Runtime.InteropServices.DispIdAttribute(3101)]

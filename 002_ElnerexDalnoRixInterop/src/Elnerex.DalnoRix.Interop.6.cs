@@ -172,6 +172,8 @@ namespace Elnerex.DalnoRix.Interop
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     public class TransactionClass : global::Elnerex.DalnoRix.Interop.ITransaction, global::Elnerex.DalnoRix.Interop.Transaction, global::Elnerex.DalnoRix.Interop.ITransactionEvents_Event
     {
+        public virtual extern event ITransactionEvents_ExecuteEventHandler Execute;
+
 
         /// <summary>
         /// Commit and Start are the visible pair for bracketing work. Begin and End below are

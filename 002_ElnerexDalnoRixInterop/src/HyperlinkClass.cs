@@ -34,5 +34,11 @@ namespace Elnerex.DalnoRix.Interop
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(0x30d41)]
 		public virtual extern void Open([In] bool allowInterruptionByUi);
+
+		[DispId(300101)]
+		public virtual extern string Address { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+		[DispId(300102)]
+		public virtual extern bool Absolute { get; [param: In] set; }
 	}
 }

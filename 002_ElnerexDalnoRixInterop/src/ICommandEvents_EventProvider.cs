@@ -9,7 +9,7 @@ namespace Elnerex.DalnoRix.Interop
 	/// Click, UpdateState and UpdateCommand share one connection point. It is found on the first
 	/// add and released once the last sink of any kind is removed.
 	/// </summary>
-	internal sealed class ICommandEvents_EventProvider : ICommandEvents_Event, IDisposable
+	internal sealed partial class ICommandEvents_EventProvider : ICommandEvents_Event, IDisposable
 	{
 		/// <summary>
 		/// Held weakly so subscribing does not keep the container alive.

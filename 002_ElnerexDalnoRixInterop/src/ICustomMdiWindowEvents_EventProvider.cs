@@ -11,7 +11,7 @@ using System.Runtime.InteropServices.ComTypes;
 /// Maps .NET event add and remove for the custom MDI window events onto one COM connection point.
 /// Each added handler gets its own sink and cookie.
 /// </summary>
-internal sealed class ICustomMdiWindowEvents_EventProvider : ICustomMdiWindowEvents_Event, IDisposable
+internal sealed partial class ICustomMdiWindowEvents_EventProvider : ICustomMdiWindowEvents_Event, IDisposable
 {
 	/// <summary>
 	/// Held weakly so this provider does not keep the connection point container alive.

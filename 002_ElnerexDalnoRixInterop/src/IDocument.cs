@@ -184,4 +184,13 @@ public interface IDocument : IBaseObject
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
     Topics GetAllBusinessTopics([MarshalAs(UnmanagedType.BStr)][In] string pBusinessTypeUri);
+
+    [DispId(300101)]
+    Selection Selection { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+    [DispId(300102)]
+    bool IsEditable { get; }
+
+    [DispId(300103)]
+    MmViewMode ActiveViewMode { get; }
 }

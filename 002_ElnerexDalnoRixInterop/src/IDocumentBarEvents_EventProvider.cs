@@ -11,7 +11,7 @@ using System.Runtime.InteropServices.ComTypes;
 /// Same add and remove scheme for the document bar visibility events. Each handler is advised as
 /// its own sink under its own cookie.
 /// </summary>
-internal sealed class IDocumentBarEvents_EventProvider : IDocumentBarEvents_Event, IDisposable
+internal sealed partial class IDocumentBarEvents_EventProvider : IDocumentBarEvents_Event, IDisposable
 {
 	private WeakReference m_wkConnectionPointContainer;
 

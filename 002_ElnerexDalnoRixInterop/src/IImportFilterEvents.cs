@@ -19,7 +19,7 @@ namespace Elnerex.DalnoRix.Interop
     /// </summary>
     [DispId (1)]
     [MethodImpl (MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-    void Import ([In] [MarshalAs (UnmanagedType.BStr)] string pFileName, out bool pSucceeded);
+    void Import ([In] [MarshalAs (UnmanagedType.BStr)] string pFileName, ref bool pSucceeded);
 
     /// <summary>
     /// Hidden members stay callable through IDispatch but are kept out of the type library browser.
@@ -27,12 +27,12 @@ namespace Elnerex.DalnoRix.Interop
     [DispId (2)]
     [TypeLibFunc (TypeLibFuncFlags.FHidden)]
     [MethodImpl (MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-    void GetIcon ([MarshalAs (UnmanagedType.BStr)] out string ppPathToIcon);
+    void GetIcon ([MarshalAs (UnmanagedType.BStr)] ref string ppPathToIcon);
 
     [MethodImpl (MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
     [DispId (3)]
     [TypeLibFunc (TypeLibFuncFlags.FHidden)]
-    void HasTopicOptionsMode (out bool pHasTopicOptionsMode);
+    void HasTopicOptionsMode (ref bool pHasTopicOptionsMode);
 
     [TypeLibFunc (TypeLibFuncFlags.FHidden)]
     [DispId (4)]
@@ -45,6 +45,6 @@ namespace Elnerex.DalnoRix.Interop
     /// </summary>
     [DispId (200001)]
     [MethodImpl (MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-    void ImportToFile ([In] [MarshalAs (UnmanagedType.BStr)] string pSrcFilename, [In] [MarshalAs (UnmanagedType.BStr)] string pDstFilename, out bool pSucceeded);
+    void ImportToFile ([In] [MarshalAs (UnmanagedType.BStr)] string pSrcFilename, [In] [MarshalAs (UnmanagedType.BStr)] string pDstFilename, ref bool pSucceeded);
   }
 }

@@ -11,7 +11,7 @@ using System.Runtime.InteropServices.ComTypes;
 /// Adapts the five import filter callbacks to .NET events over a single connection point. Every
 /// handler of every event shares one sink list and one lock.
 /// </summary>
-internal sealed class IImportFilterEvents_EventProvider : IImportFilterEvents_Event, IDisposable
+internal sealed partial class IImportFilterEvents_EventProvider : IImportFilterEvents_Event, IDisposable
 {
 	private WeakReference m_wkConnectionPointContainer;
 

@@ -9,7 +9,7 @@ namespace Elnerex.DalnoRix.Interop
 	/// Connects lazily to one connection point per provider and keeps one sink per added handler.
 	/// All three events share that connection point and the sink list.
 	/// </summary>
-	internal sealed class ILinkManagerEvents_EventProvider : ILinkManagerEvents_Event, IDisposable
+	internal sealed partial class ILinkManagerEvents_EventProvider : ILinkManagerEvents_Event, IDisposable
 	{
 		/// <summary>
 		/// Held weakly so the provider does not keep the host's container alive.

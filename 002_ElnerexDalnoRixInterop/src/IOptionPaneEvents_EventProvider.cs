@@ -9,7 +9,7 @@ namespace Elnerex.DalnoRix.Interop
 	/// Four events share one connection point and one sink list. The connection point lives from
 	/// the first add until the list empties.
 	/// </summary>
-	internal sealed class IOptionPaneEvents_EventProvider : IOptionPaneEvents_Event, IDisposable
+	internal sealed partial class IOptionPaneEvents_EventProvider : IOptionPaneEvents_Event, IDisposable
 	{
 		/// <summary>
 		/// This is a weak reference, so the provider never extends the container's lifetime.

@@ -12,5 +12,8 @@ namespace Elnerex.DalnoRix.Interop
         /// </summary>
         [DispId(70100), MethodImpl(MethodImplOptions.InternalCall)]
         bool ContainsCommand([In, MarshalAs(UnmanagedType.Interface)] Command pCommand);
+
+        [DispId(70101)]
+        RibbonTabs Tabs { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

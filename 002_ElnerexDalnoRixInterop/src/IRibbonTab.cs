@@ -12,5 +12,8 @@ namespace Elnerex.DalnoRix.Interop
         /// </summary>
         [DispId(70100), MethodImpl(MethodImplOptions.InternalCall)]
         void Delete();
+
+        [DispId(70101)]
+        RibbonGroups Groups { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

@@ -62,5 +62,20 @@ namespace Elnerex.DalnoRix.Interop
         void PasteSpecial([In] MmPasteSpecialPriority pastePriority, [Optional, DefaultParameterValue(0), In, MarshalAs(UnmanagedType.Struct)] object pClipboard);
         [DispId(60103), MethodImpl(MethodImplOptions.InternalCall)]
         bool CanPasteSpecial([In] MmPasteSpecialPriority pastePriority, [Optional, DefaultParameterValue(0), In, MarshalAs(UnmanagedType.Struct)] object pClipboard);
+
+        [DispId(300101)]
+        Topic PrimaryTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300102)]
+        bool IsMultiple { get; }
+
+        [DispId(300103)]
+        bool HasTopic { get; }
+
+        [DispId(300104)]
+        bool IsEmpty { get; }
+
+        [DispId(300105)]
+        bool IsValid { get; }
     }
 }

@@ -16,21 +16,21 @@ public interface ITableDefinitionEvents
 {
     [DispId(1)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void CanEditSpreadsheet(out bool pCanEditSpreadsheet);
+    void CanEditSpreadsheet(ref bool pCanEditSpreadsheet);
 
     [DispId(2)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void CanEditChart(out bool pCanEditChart);
+    void CanEditChart(ref bool pCanEditChart);
 
     [DispId(3)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void CanHaveChart(out bool pCanHaveChart);
+    void CanHaveChart(ref bool pCanHaveChart);
 
     [DispId(4)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void CanEditSpreadsheetProperties(out bool pCanEditProperties);
+    void CanEditSpreadsheetProperties(ref bool pCanEditProperties);
 
     [DispId(5)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void CanEditChartProperties(out bool pCanEditProperties);
+    void CanEditChartProperties(ref bool pCanEditProperties);
 }

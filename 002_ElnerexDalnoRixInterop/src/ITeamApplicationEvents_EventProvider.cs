@@ -5,7 +5,7 @@ namespace Elnerex.DalnoRix.Interop
 	/// handler gets its own sink helper and its own Advise cookie, and all events share one helper
 	/// list and one connection point.
 	/// </summary>
-	internal sealed class ITeamApplicationEvents_EventProvider : ITeamApplicationEvents_Event, System.IDisposable
+	internal sealed partial class ITeamApplicationEvents_EventProvider : ITeamApplicationEvents_Event, System.IDisposable
 	{
 		/// <summary>
 		/// Weak, so the provider alone does not keep the source object alive.

@@ -304,5 +304,38 @@ namespace Elnerex.DalnoRix.Interop
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		Topic AddNewTopic([MarshalAs(UnmanagedType.BStr)][In] string pText);
+
+		[DispId(300101)]
+		Document Document { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+		[DispId(300102)]
+		Hyperlink Hyperlink { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+		[DispId(300103)]
+		Topic ParentTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+		[DispId(300104)]
+		BusinessTopic BusinessTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+		[DispId(300105)]
+		DataContainer DataContainer { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+		[DispId(300106)]
+		bool IsValid { get; }
+
+		[DispId(300107)]
+		bool IsCentralTopic { get; }
+
+		[DispId(300108)]
+		bool HasHyperlink { get; }
+
+		[DispId(300109)]
+		bool IsCalloutTopic { get; }
+
+		[DispId(300110)]
+		bool IsFloatingTopic { get; }
+
+		[DispId(300111)]
+		bool IsSummaryTopic { get; }
 	}
 }

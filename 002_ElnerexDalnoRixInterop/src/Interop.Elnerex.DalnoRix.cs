@@ -303,6 +303,12 @@ namespace Elnerex.DalnoRix.Interop {
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(200001)]
         void Open([System.Runtime.InteropServices.InAttribute()] bool allowInterruptionByUi);
+
+        [System.Runtime.InteropServices.DispIdAttribute(300101)]
+        string Address { [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] get; }
+
+        [System.Runtime.InteropServices.DispIdAttribute(300102)]
+        bool Absolute { get; [param: System.Runtime.InteropServices.InAttribute()] set; }
     }
     
     [System.Runtime.InteropServices.GuidAttribute("8A91D47C-544E-4BE9-A776-2DE0660B8114")]

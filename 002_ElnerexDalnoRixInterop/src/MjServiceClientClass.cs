@@ -15,6 +15,8 @@ using System.Runtime.InteropServices;
 [ComImport]
 public class MjServiceClientClass : IMjServiceClient, MjServiceClient, IMjServiceClientEvents_Event
 {
+    public virtual extern event IMjServiceClientEvents_ConnectionStateChangedEventHandler ConnectionStateChanged;
+
     /// <summary>
     /// Both strings go across as BSTRs; the credentials leave managed memory here.
     /// </summary>

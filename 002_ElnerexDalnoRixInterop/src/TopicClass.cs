@@ -339,5 +339,38 @@ namespace Elnerex.DalnoRix.Interop
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern void IDocumentObject.SaveToStyle();
+
+        [DispId(300101)]
+        public virtual extern Document Document { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300102)]
+        public virtual extern Hyperlink Hyperlink { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300103)]
+        public virtual extern Topic ParentTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300104)]
+        public virtual extern BusinessTopic BusinessTopic { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300105)]
+        public virtual extern DataContainer DataContainer { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(300106)]
+        public virtual extern bool IsValid { get; }
+
+        [DispId(300107)]
+        public virtual extern bool IsCentralTopic { get; }
+
+        [DispId(300108)]
+        public virtual extern bool HasHyperlink { get; }
+
+        [DispId(300109)]
+        public virtual extern bool IsCalloutTopic { get; }
+
+        [DispId(300110)]
+        public virtual extern bool IsFloatingTopic { get; }
+
+        [DispId(300111)]
+        public virtual extern bool IsSummaryTopic { get; }
     }
 }

@@ -15,6 +15,8 @@ namespace Elnerex.DalnoRix.Interop
     [ComImport]
     public class TopicFinderClass : ITopicFinder, TopicFinder, ITopicFinderEvents_Event
     {
+        public virtual extern event ITopicFinderEvents_TopicFoundEventHandler TopicFound;
+
         /// <summary>
         /// Commit has its own DispId range apart from Start and Stop, and all three go straight to
         /// the native finder.

@@ -275,6 +275,13 @@ namespace Elnerex.DalnoRix.Interop {
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("Elnerex.DalnoRix.Interop.IMapPartEvents\0\0")]
     public class MapPartClass : IMapPart, MapPart, IMapPartEvents_Event {
+        public virtual extern event IMapPartEvents_AfterRefreshEventHandler AfterRefresh;
+        public virtual extern event IMapPartEvents_BeforeRefreshEventHandler BeforeRefresh;
+        public virtual extern event IMapPartEvents_GetRefreshOptionsEventHandler GetRefreshOptions;
+        public virtual extern event IMapPartEvents_IsMapPartTopicEventHandler IsMapPartTopic;
+        public virtual extern event IMapPartEvents_RefreshEventHandler Refresh;
+        public virtual extern event IMapPartEvents_SetRefreshOptionsEventHandler SetRefreshOptions;
+
         
         [DispId(3101)]
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -2,6 +2,7 @@ namespace Elnerex.Denali.Client
 {
     using Elnerex.Denali.Client.Channels;
     using Elnerex.Denali.Client.ChannelBase;
+    using Elnerex.Denali.Client.ContextBase;
     using Elnerex.Denali.Client.Xml.Schema;
     using System;
     using System.Runtime.CompilerServices;
@@ -17,17 +18,14 @@ namespace Elnerex.Denali.Client
     public sealed class DenaliApplication : IDenaliApplication
     {
         /// <summary>
-        /// These are static, yet the constructor assigns them. Each new instance replaces the
-        /// logging host and writer that every instance shares.
+        /// The logging host and writer are shared by every instance, and exist before the first.
         /// </summary>
-        private static IClientLogWriter __clientLogWriter;
-        private static LoggingHost __loggingHost;
+        private static LoggingHost __loggingHost = new LoggingHost();
+        private static IClientLogWriter __clientLogWriter = new ClientLogWriter(__loggingHost);
         private SchemaCache _schemaCache;
 
         public DenaliApplication()
         {
-            __loggingHost = new LoggingHost();
-            __clientLogWriter = new ClientLogWriter(__loggingHost);
             this._schemaCache = new SchemaCache();
         }
 
@@ -137,8 +135,7 @@ namespace Elnerex.Denali.Client
             this._schemaCache;
 
         /// <summary>
-        /// Static access for internal classes such as ModelRelationship. It is null until a
-        /// DenaliApplication has been constructed.
+        /// Static access for internal classes such as ModelRelationship.
         /// </summary>
         [ComVisible(false)]
         internal static IClientLogWriter LogWriter =>

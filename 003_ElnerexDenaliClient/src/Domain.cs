@@ -25,9 +25,7 @@ using Elnerex.Denali.Client.Channels;
 using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Client.ChannelBase.Messaging;
 using Elnerex.Denali.Client.ContextBase;
-using Elnerex.Denali.Client.Exceptions;
 using Elnerex.Denali.Client.Management;
-using Elnerex.Denali.Client.Messaging;
 using Elnerex.Denali.Client.SystemInformation;
 using Elnerex.Denali.Client.Xml;
 using Elnerex.Denali.Client.Xml.Schema;
@@ -122,7 +120,7 @@ namespace Elnerex.Denali.Client
 			{
 				DomainHostProxy hostProxy = _host as DomainHostProxy;
 
-				if (hostProxy != null)
+				if (hostProxy != null && Marshal.IsComObject(hostProxy.Host))
 				{
 					// The host is a COM object wrapped by the proxy. Its runtime callable wrapper
 					// is released explicitly so the COM reference count does not wait for garbage
@@ -200,7 +198,7 @@ namespace Elnerex.Denali.Client
             {
                 DomainHostProxy hostProxy = _host as DomainHostProxy;
 
-                if (hostProxy != null)
+                if (hostProxy != null && Marshal.IsComObject(hostProxy.Host))
                 {
                     Marshal.ReleaseComObject(hostProxy.Host);
                 }

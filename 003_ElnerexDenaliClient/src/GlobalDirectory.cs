@@ -288,9 +288,9 @@ namespace Elnerex.Denali.Client
             
             if (_host != null) {
                 DirectoryHostProxy p = _host as DirectoryHostProxy;
-                if (p != null) {
+                if (p != null && System.Runtime.InteropServices.Marshal.IsComObject(p.Host)) {
                     // The COM reference count on the caller's host is released here, so the host
-                    // must not be used through this object afterwards.
+                    // must not be used through this object afterwards. A .NET host has none.
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(p.Host);
                 }
                 _host = null;

@@ -6,7 +6,6 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using Elnerex.IO;
 
 namespace Elnerex.Denali.Client
 {

@@ -1,5 +1,6 @@
 namespace Elnerex.Denali.Client
 {
+    using Elnerex.Denali.Client.ChannelBase;
     using System;
     using System.Collections.Generic;
     using System.Runtime.InteropServices;

@@ -1,8 +1,6 @@
 using Elnerex.Denali.Client.ChannelBase;
-using Elnerex.Denali.Client.Transcripts;
 using Elnerex.Denali.Client.Channels;
 using System.Windows.Forms;
-using Elnerex.Denali.Client.Threading;
 
 namespace Elnerex.Denali.Client
 {

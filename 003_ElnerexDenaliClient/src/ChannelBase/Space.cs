@@ -18,7 +18,7 @@ namespace Elnerex.Denali.Client.ChannelBase
       /// <summary>
       /// The namespace of the outbound inheritance parameters
       /// </summary>
-      private const string OutboundNamespace = "http://schemas.outbound.example/Denali/OutboundBase/2006";
+      private const string OutboundNamespace = "http://schemas.elnerex.com/Denali/OutboundBase/2006";
 
       /// <summary>
       /// The _space manager

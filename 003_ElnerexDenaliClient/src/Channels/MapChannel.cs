@@ -6,18 +6,11 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.IO;
 
-using ResourceHelper = Elnerex.Denali.Client.ResourceHelper;
 
 using Elnerex.Denali.Client.ChannelBase;
-using Elnerex.Denali.Client.Contexts;
 using Elnerex.Denali.Client.ContextBase;
-using Elnerex.Denali.Client.Model;
-using Elnerex.Denali.Client.TransportObjects;
 using Elnerex.Denali.Client.Xml;
 using Elnerex.Denali.Client.Xml.Schema;
-using Elnerex.Denali.Client.Xml.Transformations;
-using Elnerex.Denali.Client.EntryPoints;
-using Elnerex.Denali.Client.Xml.Validation;
 
 namespace Elnerex.Denali.Client.Channels
 {

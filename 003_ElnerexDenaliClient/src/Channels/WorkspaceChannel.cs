@@ -2,11 +2,9 @@ using System;
 using System.Xml;
 using System.Xml.XPath;
 using Elnerex.Denali.Client.Xml;
-using Elnerex.Denali.Client.Xml.Changes;
 using Elnerex.Denali.Client.Xml.Schema;
 using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Client.ChannelBase.Messaging;
-using Elnerex.Denali.Client.Contracts;
 
 namespace Elnerex.Denali.Client.Channels
 {

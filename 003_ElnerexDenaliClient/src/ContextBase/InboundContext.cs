@@ -10,7 +10,6 @@ namespace Elnerex.Denali.Client.ContextBase
 	using Elnerex.Denali.Client.ChannelBase;
 	using Elnerex.Denali.Client.Xml;
 	using Elnerex.Denali.Client.Xml.Schema;
-	using Elnerex.Denali.Client.Xml.Soap;
 
     /// <summary>
     /// Extension object that inbound XSLT calls to merge incoming XML into the channel's data

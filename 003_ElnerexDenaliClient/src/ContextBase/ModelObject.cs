@@ -45,7 +45,7 @@ namespace Elnerex.Denali.Client.ContextBase
         /// <summary>
         /// Namespace of the application schema elements.
         /// </summary>
-        private const string ApplicationNamespaceName = "http://schemas.example/DalnoRix/Application/2003";
+        private const string ApplicationNamespaceName = "http://schemas.elnerex.com/DalnoRix/Application/2003";
 
         /// <summary>
         /// Category used for log entries of this class.

@@ -8,9 +8,6 @@ using System.Xml.XPath;
 
 using Elnerex.Denali.Client.Xml;
 using Elnerex.Denali.Client.ChannelBase;
-using Elnerex.Denali.Client.DiffManager;
-using Elnerex.Denali.Client.DalnoRixAPI;
-using Elnerex.Denali.Client.SchemaBase;
 
 #endregion
 

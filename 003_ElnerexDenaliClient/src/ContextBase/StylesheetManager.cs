@@ -1,6 +1,5 @@
 using System.IO;
 using System.Reflection;
-using Elnerex.Denali.Client.Xml.Changes;
 using System.Xml;
 using System;
 using Elnerex.Denali.Client.ChannelBase;

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
-using Elnerex.Xml.Serialization;
 
 
 namespace Elnerex.Denali.Client.SystemInformation

@@ -31,7 +31,7 @@ namespace Elnerex.Denali.Client.Xml
             do
             {
                 // Base64 element is the only special case. Otherwise we recurse down the MmNamespace until we get to the Base64 element 
-                if (!reader.IsStartElement(Base64ElementName, "http://schemas.acme.example/DalnoRix/Core/2003"))
+                if (!reader.IsStartElement(Base64ElementName, "http://schemas.elnerex.com/DalnoRix/Core/2003"))
                 {
                     WriteShallowNode(reader);
                 }
@@ -91,7 +91,7 @@ namespace Elnerex.Denali.Client.Xml
                     }
 
                     // Setup the reference element (e.g. <core:base64 />)
-                    Writer.WriteStartElement(CorePrefix, Base64ElementName, "http://schemas.acme.example/DalnoRix/Core/2003");
+                    Writer.WriteStartElement(CorePrefix, Base64ElementName, "http://schemas.elnerex.com/DalnoRix/Core/2003");
                     // Marks the reference element xsi:nil with the value from true.ToString(),
                     // which is "True".
                     Writer.WriteAttributeString(XsiPrefix, NilAttributeValue, XsiNamespace, true.ToString());

@@ -10,25 +10,25 @@ namespace Elnerex.Denali.Client.Xml
 		// Namespaces
 		// Denali namespace for core-specific attributes, such as traits, or the serial
 		// attribute for objects (which uniquely identifies them)
-		public const string DenaliCoreNamespaceUri = "http://schemas.product.example/Denali/Core/2005";
+		public const string DenaliCoreNamespaceUri = "http://schemas.elnerex.com/Denali/Core/2005";
 
 		// Denali model namespace for DalnoRix
-		public const string DataModelNamespaceUri = "http://schemas.product.example/Denali/Model/2005";
+		public const string DataModelNamespaceUri = "http://schemas.elnerex.com/Denali/Model/2005";
 
 		// Denali model extension namespace
-		public const string DataModelExtensionNamespaceUri = "http://schemas.product.example/Denali/ModelExtension/2009";
+		public const string DataModelExtensionNamespaceUri = "http://schemas.elnerex.com/Denali/ModelExtension/2009";
 
 		// Delta
-		public const string DeltaNamespaceUri = "http://schemas.product.example/DalnoRix/Delta/2003";
+		public const string DeltaNamespaceUri = "http://schemas.elnerex.com/DalnoRix/Delta/2003";
 
 		// Application messages
-		public const string ApplicationNamespaceUri = "http://schemas.product.example/DalnoRix/Application/2003";
+		public const string ApplicationNamespaceUri = "http://schemas.elnerex.com/DalnoRix/Application/2003";
 
 		// DalnoRix core
-		public const string MmCoreNamespaceUri = "http://schemas.product.example/DalnoRix/Core/2003";
+		public const string MmCoreNamespaceUri = "http://schemas.elnerex.com/DalnoRix/Core/2003";
 
 		// Message quality
-		public const string MessageQualityNamespaceURI = "http://schemas.product.example/Denali/MessageQuality/2005";
+		public const string MessageQualityNamespaceURI = "http://schemas.elnerex.com/Denali/MessageQuality/2005";
 
 		// SOAP envelope
 		public const string SoapEnvelopeNamespaceURI = "http://www.w3.org/2003/05/soap-envelope";

@@ -1,4 +1,3 @@
-using Elnerex.Denali.Client.Messaging.XRef;
 using System;
 using System.Collections.Generic;
 using System.Security;
