@@ -434,7 +434,7 @@ namespace Elnerex.WebDAVFileExplorer
 
 			// OK is disabled for paths that do not exist, unless the path contains "http", so web
 			// folders can still be chosen.
-			if (!Directory.Exists(ppStr.ToUpper()))
+			if (!Directory.Exists(ppStr))
 			{
 				if (ppStr.IndexOf("http") == -1)
 				sender.EnableOk(args.hwnd, false);

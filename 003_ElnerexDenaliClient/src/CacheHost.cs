@@ -128,9 +128,18 @@ namespace Elnerex.Denali.Client
             }
         }
 
+        /// <summary>
+        /// Items are kept as UTF-16 with a byte order mark, the form the channels read them in.
+        /// </summary>
         public void SetItem(Guid key, string value)
         {
-            Write(key.ToString("B"), Encoding.UTF8.GetBytes(value));
+            Encoding encoding = Encoding.Unicode;
+            byte[] preamble = encoding.GetPreamble();
+            byte[] text = encoding.GetBytes(value);
+            byte[] bytes = new byte[preamble.Length + text.Length];
+            preamble.CopyTo(bytes, 0);
+            text.CopyTo(bytes, preamble.Length);
+            Write(key.ToString("B"), bytes);
         }
 
         public string GetItem(Guid key)
@@ -144,7 +153,14 @@ namespace Elnerex.Denali.Client
         public string GetItem(string key)
         {
             byte[] bytes = Read(key);
-            return bytes == null ? null : Encoding.UTF8.GetString(bytes);
+            if (bytes == null)
+            {
+                return null;
+            }
+            using (StreamReader reader = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         public DateTime GetItemLastAccessedTime(string key)

@@ -12,7 +12,8 @@ namespace Elnerex.Denali.Client
     {
         DataModel,
         Management,
-        SystemInformation
+        SystemInformation,
+        Poll
     }
 
     internal struct CustomParameterNames

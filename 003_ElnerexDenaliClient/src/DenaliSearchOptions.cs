@@ -5,7 +5,7 @@ namespace Elnerex.Denali.Client
 	/// <summary>
 	/// Provides options for a search on a Mind Map that uses the XPath m:Contains extension.
 	/// </summary>
-	public class DenaliSearchOptions
+	public partial class DenaliSearchOptions
 	{
 		#region Data members
 

@@ -29,6 +29,7 @@ using Elnerex.Denali.Client.Management;
 using Elnerex.Denali.Client.SystemInformation;
 using Elnerex.Denali.Client.Xml;
 using Elnerex.Denali.Client.Xml.Schema;
+using Message = Elnerex.Denali.Client.ChannelBase.Messaging.Message;
 
 namespace Elnerex.Denali.Client
 {
@@ -142,7 +143,7 @@ namespace Elnerex.Denali.Client
 		/// </summary>
 		private ProfileChannel CreateProfileChannel()
 		{
-			ClientChannelHost channelHost = new ClientChannelHost(_invokeControl, _host, _clientExceptionHandler);
+			ClientChannelHost channelHost = new ProfileChannelHost(_invokeControl, _host, _clientExceptionHandler);
 			ProfileChannel channel = new ProfileChannel(_spaceManager, channelHost, null, _schemaCache, true);
 			channelHost.Initialize(channel);
 
@@ -151,7 +152,7 @@ namespace Elnerex.Denali.Client
 
 		private WorkspaceChannel CreateWorkspaceChannel()
 		{
-			ClientChannelHost channelHost = new ClientChannelHost(_invokeControl, _host, _clientExceptionHandler);
+			ClientChannelHost channelHost = new WorkspaceChannelHost(_invokeControl, _host, _clientExceptionHandler);
 			WorkspaceChannel channel = new WorkspaceChannel(_spaceManager, channelHost, null, _schemaCache);
 			channelHost.Initialize(channel);
 
@@ -160,7 +161,7 @@ namespace Elnerex.Denali.Client
 
 		private MapChannel CreateMapChannel()
 		{
-			ClientChannelHost channelHost = new ClientChannelHost(_invokeControl, _host, _clientExceptionHandler);
+			ClientChannelHost channelHost = new MapChannelHost(_invokeControl, _host, _clientExceptionHandler);
 			// Only map channels get a continue-retrieve host, which carries the progressive
 			// loading callbacks.
 			ClientContinueRetrieveChannelHost continueRetrieveHost = new ClientContinueRetrieveChannelHost(_invokeControl, _host);
@@ -172,7 +173,7 @@ namespace Elnerex.Denali.Client
 
 		private SecondaryChannel CreateSecondaryChannel()
 		{
-			ClientChannelHost channelHost = new ClientChannelHost(_invokeControl, _host, _clientExceptionHandler);
+			ClientChannelHost channelHost = new SecondaryChannelHost(_invokeControl, _host, _clientExceptionHandler);
 			SecondaryChannel channel = new SecondaryChannel(_spaceManager, channelHost, null, _schemaCache);
 			channelHost.Initialize(channel);
 
@@ -1023,7 +1024,7 @@ namespace Elnerex.Denali.Client
 				// Each handler returns true when the exception should propagate. Otherwise it has
 				// already been reported to the host and is swallowed here.
 				if (_spaceManager.HandleWebException(_spaceManager.ExceptionHandlerHost, ex, channelAsyncResult.AsyncState,
-				                                     new ExecutionContext(ExecutionApi.DataModel, "Poll")))
+				                                     new ExecutionContext(ExecutionApi.Poll, "Poll")))
 					throw;
 			}
 			catch (SoapException ex)
@@ -2373,7 +2374,7 @@ namespace Elnerex.Denali.Client
 				outputWriter.AutoFlush = true;
 
 				XsltArgumentList extensionObjects = new XsltArgumentList();
-				SearchContext searchContext = new SearchContext(criteria.SearchedDocuments);
+				InboundSearchContext searchContext = new InboundSearchContext(criteria.SearchedDocuments);
 				extensionObjects.AddExtensionObject("http://schemas.elnerex.com/Denali/InboundSearchResults/2006", searchContext);
 				SearchResultInboundTransformation.Transform(contentDocument, extensionObjects, new XmlTextWriter(outputWriter));
 				xml = Encoding.UTF8.GetString(output.GetBuffer(), 0, (int)output.Length);

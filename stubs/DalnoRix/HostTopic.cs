@@ -107,7 +107,12 @@ namespace Elnerex.DalnoRix.StandIn
 
 	public partial class HostHyperlink : Hyperlink
 	{
-		internal HostHyperlink(string address) { Address = address; }
+		/// <summary>A link given as a full path or URL is absolute, like the host makes it.</summary>
+		internal HostHyperlink(string address)
+		{
+			Address = address;
+			Absolute = System.IO.Path.IsPathRooted(address) || Uri.IsWellFormedUriString(address, UriKind.Absolute);
+		}
 		public string Address { get; set; }
 		public bool Absolute { get; set; }
 	}

@@ -41,25 +41,27 @@ namespace Elnerex.DalnoRix.StandIn
 			reader.IsBackground = true;
 			reader.Start();
 
-			// The timer also ticks inside a modal dialog's loop, where it answers the dialog.
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 50;
+			// Two timers: one runs the actions; the other also ticks inside a modal dialog's loop,
+			// where it answers the dialog.
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer(), dialogTimer = new System.Windows.Forms.Timer();
+			timer.Interval = dialogTimer.Interval = 50;
+			dialogTimer.Tick += delegate
+			{
+				string line = null;
+				lock (s_lines)
+					if (s_busy && s_lines.Count > 0 && AnswerDialog(s_lines.Peek(), true))
+						line = s_lines.Dequeue();
+				if (line != null)
+					AnswerDialog(line, false);
+			};
 			timer.Tick += delegate
 			{
 				string line;
 				lock (s_lines)
 				{
-					if (s_lines.Count == 0)
+					if (s_busy || s_lines.Count == 0)
 						return;
-					line = s_lines.Peek();
-					if (s_busy && !AnswerDialog(line, true))
-						return;
-					s_lines.Dequeue();
-				}
-				if (s_busy)
-				{
-					AnswerDialog(line, false);
-					return;
+					line = s_lines.Dequeue();
 				}
 				s_busy = true;
 				try
@@ -68,6 +70,7 @@ namespace Elnerex.DalnoRix.StandIn
 					{
 						connect.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
 						timer.Stop();
+						dialogTimer.Stop();
 						System.Windows.Forms.Application.ExitThread();
 						return;
 					}
@@ -82,6 +85,7 @@ namespace Elnerex.DalnoRix.StandIn
 				}
 				Console.Write(map.Print());
 			};
+			dialogTimer.Start();
 			timer.Start();
 			System.Windows.Forms.Application.Run();
 			return 0;
@@ -101,7 +105,7 @@ namespace Elnerex.DalnoRix.StandIn
 					map.m_selection.Set(topic);
 					break;
 				case "link":
-					((HostTopic)map.Selection.PrimaryTopic).CreateHyperlink(argument).Absolute = true;
+					((HostTopic)map.Selection.PrimaryTopic).CreateHyperlink(argument);
 					break;
 				case "click":
 					HostCommand command = app.FindCommand(argument);

@@ -1,5 +1,5 @@
 // Stands in for the Denali collaboration server (its global directory and its SOAP services):
-// a console program that runs DenaliServer on 127.0.0.1 until Enter is pressed or the process ends.
+// a console program that runs DenaliServer on 127.0.0.1 until the process is ended (Ctrl+C, kill).
 using System;
 using System.Threading;
 
@@ -17,12 +17,8 @@ namespace Elnerex.Denali.Server
 			DenaliServer server = new DenaliServer(args[1]);
 			server.Start(int.Parse(args[0]));
 			Console.WriteLine("Denali server stand-in on {0} (directory: {1})", server.Url, server.DirectoryUrl);
-			// Without a console (stdin at end, as in the background) it runs until the process is ended.
-			if (Console.ReadLine() == null)
-			{
-				Thread.Sleep(Timeout.Infinite);
-			}
-			server.Stop();
+			// stdin is not read, so the program can run in the background of a terminal.
+			Thread.Sleep(Timeout.Infinite);
 			return 0;
 		}
 	}

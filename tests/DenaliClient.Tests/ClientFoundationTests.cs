@@ -47,7 +47,7 @@ namespace Elnerex.Denali.Client.Tests
 			Assert.AreEqual("<map/>", cache.GetItem(item));
 			Assert.AreEqual(new byte[] { 1, 2, 3 }, File.ReadAllBytes(cache.GetExternalBinaryLocation("AB12")));
 			Assert.AreEqual("w1;w2", cache.GetInfoByGuid(item, CacheInfoKey.Weights));
-			Assert.AreEqual(6, cache.GetItemSize(item.ToString("B")));
+			Assert.AreEqual(14, cache.GetItemSize(item.ToString("B")), "UTF-16 with its mark");
 
 			cache.SetUserId(2);
 			Assert.IsNull(cache.GetItem(item), "another user's cache");

@@ -374,7 +374,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 			result.Retriever = GetRetriever(RetrieverType.Open);
 			result.IsOpenFound = true;
 			Guid rootId = id;
-			long lastTNum = Channels.Channel.GetLastTransactionNumberFromCache(CacheHost, rootId);
+			long lastTNum = Channel.GetLastTransactionNumberFromCache(CacheHost, rootId);
 			string retrieveXmlString;
 			RootDeclaration declaration = new RootDeclaration(rootId, versionId, inheritId, inheritSpaceId);
 			bool useIfExpired = disableContentCache || !versionId.Equals(Guid.Empty);
@@ -398,7 +398,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 			result.Retriever = GetRetriever(RetrieverType.Open);
 			result.IsOpenFound = true;
 			Guid rootId = id;
-			long lastTNum = Channels.Channel.GetLastTransactionNumberFromCache(CacheHost, rootId);
+			long lastTNum = Channel.GetLastTransactionNumberFromCache(CacheHost, rootId);
 			string retrieveXmlString;
 			RootDeclaration declaration = new RootDeclaration(rootId, versionId);
 			bool useIfExpired = disableContentCache || !versionId.Equals(Guid.Empty);
@@ -2040,7 +2040,7 @@ namespace Elnerex.Denali.Client.ChannelBase
             }
         }
 
-		public void CacheChannel(Channels.ChannelHandle handle, string xml, ulong lastTNum)
+		public void CacheChannel(ChannelHandle handle, string xml, ulong lastTNum)
 		{
 			Channel channel;
 			if (_state != State.Disposed && TryGetChannelByHandle(handle, out channel))

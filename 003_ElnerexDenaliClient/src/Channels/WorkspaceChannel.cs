@@ -170,7 +170,7 @@ namespace Elnerex.Denali.Client.Channels
             NewWithLinkChannelAsyncResult request = (NewWithLinkChannelAsyncResult)(asyncResult.AsyncState);
             try
             {
-                ExecuteMessage executeResponseMessage = Executive.EndExecute(asyncResult);
+                XPathDocument executeResponseMessage = Executive.EndExecute(asyncResult);
                 // The server echoes the space id it allocated; retrieving starts only when that
                 // echo is present.
                 XPathNavigator validResultsNode = executeResponseMessage.CreateNavigator().SelectSingleNode("//m:Echo/@SId", NamespaceManager.Manager);

@@ -18,7 +18,7 @@ namespace Elnerex.Denali.Client.ContextBase
         private int _nextDocumentIndex = -1;
 
         public InboundSearchContext(Dictionary<int, List<KeyValuePair<Guid, string>>> searchedDocuments)
-            : base((TransformationChannel)null, ChannelMode.Open)
+            : base((TransformationChannel)null, new ChannelMode[] { ChannelMode.Open })
         {
             _allSearchedDocuments = searchedDocuments;
         }

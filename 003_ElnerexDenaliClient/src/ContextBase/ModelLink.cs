@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Client.Xml.Schema;
 
 namespace Elnerex.Denali.Client.ContextBase

@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using Elnerex.Denali.Client.Xml;
+using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Client.Xml.Schema;
 
 namespace Elnerex.Denali.Client.ContextBase

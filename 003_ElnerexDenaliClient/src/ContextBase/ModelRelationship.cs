@@ -1,5 +1,6 @@
 namespace Elnerex.Denali.Client.ContextBase
 {
+    using Elnerex.Denali.Client.ChannelBase;
     using Elnerex.Denali.Client.Xml;
     using Elnerex.Denali.Client.Xml.Schema;
     using System;

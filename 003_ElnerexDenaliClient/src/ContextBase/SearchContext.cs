@@ -18,7 +18,7 @@ namespace Elnerex.Denali.Client.ContextBase
         /// Initializes a new instance of the SearchContext class.
         /// </summary>
         public SearchContext(Dictionary<int, List<KeyValuePair<Guid, string>>> searchedDocuments)
-            : base(null, ChannelMode.Open)
+            : base(null, new ChannelMode[] { ChannelMode.Open })
         {
             this._allSearchedDocuments = searchedDocuments;
         }

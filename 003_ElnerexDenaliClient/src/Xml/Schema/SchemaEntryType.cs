@@ -17,6 +17,7 @@ namespace Elnerex.Denali.Client.Xml.Schema {
     /// </summary>
     internal enum SchemaTypeParticleType {
         SequentialElement,
+        Element = SequentialElement,
         Any,
         Choice
     }
