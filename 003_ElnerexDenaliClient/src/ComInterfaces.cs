@@ -44,13 +44,15 @@ namespace Elnerex.Denali.Client
     }
 
     /// <summary>
-    /// The users online in a domain, or the changes since the last list.
+    /// The sessions online in a domain (user, online or gone offline), or the changes since the last list.
     /// </summary>
     [Guid("E1A521BF-0003-469F-8B51-F5C2BC438E6F")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IOnlineList
     {
-        IUserList GetUserList();
+        int GetCount();
+        int GetUserIdAt(int index);
+        bool GetIsOnlineAt(int index);
     }
 
     [Guid("E1A521BF-0011-469F-8B51-F5C2BC438E6F")]

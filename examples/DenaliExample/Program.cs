@@ -1,16 +1,19 @@
 // Plays the host's part for Elnerex.Denali.Client: configures DenaliApplication (cache and log
-// folders) and lists the connections of a user from the Denali server's global directory.
+// folders), lists the connections of a user from the Denali server's global directory and logs
+// in to the first one (who am I, the users, the server time, the system information).
 using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Elnerex.Denali.Client;
+using Elnerex.Denali.Client.ChannelBase;
 
 namespace Elnerex.Denali.Example
 {
 	class DirectoryHost : IGlobalDirectoryHost
 	{
 		public bool Done;
+		public IConnection First;
 
 		public void OnGetConnections(IGlobalIdentity identity)
 		{
@@ -20,6 +23,7 @@ namespace Elnerex.Denali.Example
 				IConnection connection = identity.GetConnectionAt(i);
 				Console.WriteLine("  {0}  {1}  as {2}{3}", connection.GetConnectionName(), connection.GetUrl(),
 					connection.GetLoginName(), connection.GetIsOwner() ? " (owner)" : "");
+				First = First ?? connection;
 			}
 			Done = true;
 		}
@@ -47,6 +51,7 @@ namespace Elnerex.Denali.Example
 			application.SetExternalBinariesDirectory(Path.Combine(work, "binaries"));
 			application.SetLogSettings(Path.Combine(work, "log"), true, true, LogLevel.LogDebug, null, null);
 			Console.WriteLine("Cache, binaries and log under " + work);
+			Conversion.Run(application);
 
 			DirectoryHost host = new DirectoryHost();
 			GlobalDirectory directory = new GlobalDirectory();
@@ -58,6 +63,30 @@ namespace Elnerex.Denali.Example
 				Thread.Sleep(20);
 			}
 			directory.Dispose();
+			if (host.First == null)
+			{
+				return 1;
+			}
+
+			// Logs in to the first connection's domain and asks who am I, the users, the server
+			// time and the system information; the answers come through this thread's message loop.
+			Console.WriteLine("Logging in to " + host.First.GetUrl());
+			DomainHost domainHost = new DomainHost();
+			Domain domain = new Domain();
+			domain.SetDenaliApplication(application);
+			domain.SetHost(domainHost);
+			domain.SetDomainConnectionSettings(host.First.GetUrl(), host.First.GetLoginName(), host.First.GetPassword(),
+				ClientAuthentication.UserName, ClientProxy.None, null, null, null);
+			domain.Start(null);
+			domain.WhoAmI(null);
+			domainHost.WaitFor("OnWhoAmI");
+			domain.ListUsers(null);
+			domainHost.WaitFor("OnListUsers");
+			domain.ServerTime(null);
+			domainHost.WaitFor("OnServerTime");
+			domain.GetSystemInformation(null);
+			domainHost.WaitFor("OnGetSystemInformation");
+			domain.Stop(StopUrgency.Default);
 			return 0;
 		}
 	}

@@ -628,28 +628,20 @@ namespace Elnerex.Denali.Server
 			}
 		}
 
-		/// <summary>Attributes named SIdAllocated / TargetSIdAllocated stand for the space this request allocated.</summary>
+		/// <summary>An SId or m:TargetSId of "Allocated" stands for the space this request allocated.</summary>
 		private static void ResolveAllocated(XmlElement record, Request request)
 		{
 			foreach (XmlElement element in Descendants(record))
 			{
-				foreach (XmlAttribute attribute in new List<XmlAttribute>(Attributes(element)))
+				foreach (XmlAttribute attribute in Attributes(element))
 				{
-					if (attribute.LocalName == "SIdAllocated" || attribute.LocalName == "TargetSIdAllocated")
+					if ((attribute.LocalName == "SId" || attribute.LocalName == "TargetSId") && attribute.Value == "Allocated")
 					{
 						if (request.AllocatedSId < 0)
 						{
 							throw new SoapFault("Fatal", null, "No space was allocated");
 						}
-						element.Attributes.Remove(attribute);
-						if (attribute.LocalName == "SIdAllocated")
-						{
-							element.SetAttribute("SId", request.AllocatedSId.ToString());
-						}
-						else
-						{
-							element.SetAttribute("TargetSId", M, request.AllocatedSId.ToString());
-						}
+						attribute.Value = request.AllocatedSId.ToString();
 					}
 				}
 			}

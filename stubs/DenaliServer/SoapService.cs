@@ -9,7 +9,8 @@
 //   no token: FailedAuthentication; wrong user or password: AccessDenied/CredentialsNotValid;
 //   account without this domain: AccessDenied; bad request: Fatal;
 //   ConfirmAndListOnlines continuing an unknown online: ContinueOnlineIdMismatch.
-// A request over MaximumRequestSizeKB.8.0 gets HTTP 413.
+// A request over MaximumRequestSizeKB.8.0 gets HTTP 413. Each answer's header carries
+// mq:ServerTime (mq = .../Denali/MessageQuality/2005): the milliseconds the request took.
 //
 // Operations (namespaces: m = http://schemas.elnerex.com/Denali/Model/2005,
 // mg = .../Denali/Management/2005, si = .../Denali/SystemInformation/2005; request elements are
@@ -18,8 +19,8 @@
 //   action m/Retrieve:  <m:Retrieve>ops</m:Retrieve> -> <m:RetrieveResponse>answers</m:RetrieveResponse>
 //     ops (DataModel.cs): m:Set, m:Delete, m:Group (TypeUri, Description) of them, m:Revert,
 //     m:CleanIsolated, m:CleanPrivate -> one <m:Echo SId TNum UId RootIds TypeUri Description>
-//     holding the change as applied (a Set without SId gets a new space; SIdAllocated and
-//     TargetSIdAllocated become SId / m:TargetSId); m:From -> <m:Snapshot SId RootId TNum VId Count
+//     holding the change as applied (a Set without SId gets a new space; an SId or m:TargetSId of
+//     "Allocated" becomes that space's SId); m:From -> <m:Snapshot SId RootId TNum VId Count
 //     [NotExpired="true"] [Exists="false"]> holding the selected objects; m:NoOp (SId, LastTNum,
 //     m:Root*) -> the <m:Transaction> elements (same shape as m:Echo) after LastTNum touching those
 //     roots; m:WithKnownHashes "h1 h2" / m:WithAllHashes: binaries (elements with m:Hash) go out
@@ -61,6 +62,7 @@ namespace Elnerex.Denali.Server
 		public const string Management = "http://schemas.elnerex.com/Denali/Management/2005";
 		public const string SystemInformation = "http://schemas.elnerex.com/Denali/SystemInformation/2005";
 		public const string ClientConfiguration = "http://schemas.elnerex.com/Denali/ClientConfiguration";
+		public const string MessageQuality = "http://schemas.elnerex.com/Denali/MessageQuality/2005";
 		public const int MaximumRequestSizeKB = 16384;
 		/// <summary>An online not confirmed within this time is offline.</summary>
 		private static readonly TimeSpan OnlineLifetime = TimeSpan.FromMinutes(5);
@@ -123,10 +125,14 @@ namespace Elnerex.Denali.Server
 			try
 			{
 				request.Load(context.Request.InputStream);
+				System.Diagnostics.Stopwatch serverTime = System.Diagnostics.Stopwatch.StartNew();
 				lock (this)
 				{
 					Dispatch(request, body);
 				}
+				// The time the server spent on the request, which the client's service quality reads.
+				XmlElement header = (XmlElement)envelope.InsertBefore(response.CreateElement("soap", "Header", Soap), body);
+				Add(header, MessageQuality, "ServerTime", serverTime.ElapsedMilliseconds.ToString());
 			}
 			catch (SoapFault fault)
 			{

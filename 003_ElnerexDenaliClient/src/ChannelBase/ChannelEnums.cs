@@ -45,7 +45,8 @@ namespace Elnerex.Denali.Client.ChannelBase
 	public enum LinkType
 	{
 		Default,
-		Map,
+		/// <summary>A map is linked like any default document.</summary>
+		Map = Default,
 		Secondary,
 		Workspace,
 		Profile

@@ -543,7 +543,7 @@ namespace Elnerex.Denali.Client.ChannelBase
             addContentElement.Elements.Add(parentRootElement);
             addContentElement.Elements.Add(targetDeclaration.Element);
 
-            XmlStringElement anyElement = new XmlStringElement("m:Any", contentXml);
+            XmlStringElement anyElement = new XmlStringElement("m:Any", contentXml) { IsMarkup = true };
 
 			anyElement.Attributes.Add(new XmlStringAttribute("m:Id", Convert.ToBase64String(id.ToByteArray())));
 			anyElement.Attributes.Add(XmlStringAttribute.RefOnly);

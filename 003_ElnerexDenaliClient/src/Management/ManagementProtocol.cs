@@ -35,12 +35,40 @@ namespace Elnerex.Denali.Client.Management
         [XmlElement(IsNullable = true)]
         public DateTime? Current { get; set; }
 
-        public User[] Users { get; set; }
+        [XmlArrayItem("Online")]
+        public Online[] Onlines { get; set; }
 
-        public IUserList GetUserList()
+        public int GetCount()
         {
-            return new UserList(Users ?? new User[0]);
+            return Onlines == null ? 0 : Onlines.Length;
         }
+
+        public int GetUserIdAt(int index)
+        {
+            return Onlines[index].UserId;
+        }
+
+        public bool GetIsOnlineAt(int index)
+        {
+            return Onlines[index].IsOnline;
+        }
+    }
+
+    /// <summary>
+    /// One session of a user: online since, or (in a delta) gone offline.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://schemas.elnerex.com/Denali/Management/2005")]
+    public class Online
+    {
+        public int UserId { get; set; }
+
+        [XmlElement(DataType = "base64Binary")]
+        public byte[] OnlineId { get; set; }
+
+        public bool IsOnline { get; set; }
+
+        public DateTime Since { get; set; }
     }
 
     /// <summary>

@@ -14,7 +14,8 @@
                 xmlns:out="http://schemas.elnerex.com/Denali/OutboundBase/2006"
                 xmlns:m="http://schemas.elnerex.com/Denali/Model/2005"
                 xmlns:ap="http://schemas.elnerex.com/DalnoRix/Application/2003"
-                exclude-result-prefixes="b in out m">
+                xmlns:msxsl="urn:schemas-microsoft-com:xslt"
+                exclude-result-prefixes="b in out m msxsl">
 
   <xsl:import href="Base.xslt"/>
 
@@ -28,7 +29,53 @@
   <xsl:variable name="in:Strip" select="contains($b:Modes, ' StripDenaliOnlyProperties ')"/>
 
   <xsl:template match="/">
-    <xsl:variable name="objects" select="//*[@m:Id][not(ancestor::*[@m:Id])]"/>
+    <!-- A server answer: what it tells of the channel's root (the transaction number and object
+         count of a snapshot, a cached copy still valid, the transactions read, a revert); objects
+         sent as stubs (m:More) are read now, or later through the channel in progressive loading. -->
+    <xsl:variable name="state">
+      <xsl:for-each select="//m:Snapshot[@RootId = $b:RootId]">
+        <xsl:value-of select="in:FoundTransaction(string(@TNum))"/>
+        <xsl:if test="@NotExpired = 'true'"><xsl:value-of select="in:SetNotExpired()"/></xsl:if>
+        <xsl:if test="contains($b:Modes, ' Open ')"><xsl:value-of select="in:SetCount(string(@Count))"/></xsl:if>
+        <xsl:value-of select="in:IncrementLoadedCount(string(count(.//*[@m:Id][not(@m:More)])))"/>
+      </xsl:for-each>
+      <xsl:for-each select="//m:Echo[contains(concat(' ', @RootIds, ' '), concat(' ', $b:RootId, ' '))] | //m:Transaction[contains(concat(' ', @RootIds, ' '), concat(' ', $b:RootId, ' '))]">
+        <xsl:value-of select="in:InbindTransaction(string(@TNum))"/>
+        <xsl:value-of select="in:SetRevertHappened(string(@TypeUri))"/>
+      </xsl:for-each>
+    </xsl:variable>
+    <xsl:variable name="expanded">
+      <xsl:value-of select="$state"/>
+      <xsl:apply-templates select="/*" mode="in:expand"/>
+    </xsl:variable>
+    <xsl:apply-templates select="msxsl:node-set($expanded)" mode="in:answer"/>
+  </xsl:template>
+
+  <xsl:template match="*" mode="in:expand">
+    <xsl:choose>
+      <xsl:when test="@m:More = 'true' and $b:ProgressiveLoading">
+        <xsl:if test="in:ContinueRetrieveAsync(string(@m:Id))"><xsl:copy-of select="."/></xsl:if>
+      </xsl:when>
+      <xsl:when test="@m:More = 'true'">
+        <xsl:apply-templates select="in:ContinueRetrieve(string(@m:Id))" mode="in:expand"/>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:copy>
+          <xsl:copy-of select="@*"/>
+          <xsl:apply-templates select="node()" mode="in:expand"/>
+        </xsl:copy>
+      </xsl:otherwise>
+    </xsl:choose>
+  </xsl:template>
+
+  <xsl:template match="text()" mode="in:expand">
+    <xsl:copy/>
+  </xsl:template>
+
+  <!-- The objects of the channel's root: those of a snapshot or a plain document, and those of
+       the changes (m:Set) made to that root. -->
+  <xsl:template match="/" mode="in:answer">
+    <xsl:variable name="objects" select="//*[@m:Id][not(ancestor::*[@m:Id])][not(ancestor::m:Set) or ancestor::m:Set[1]/m:Root[1]/@Id = $b:RootId]"/>
     <xsl:variable name="bound">
       <xsl:apply-templates select="$objects" mode="in:bind"/>
     </xsl:variable>

@@ -31,8 +31,45 @@
   <xsl:param name="out:ParentSId" select="''"/>
   <xsl:param name="out:SkipTNum" select="false()"/>
 
+  <!-- Set by the channel (Space, Domain) for a channel with an inherited root. -->
+  <xsl:param name="out:InheritId" select="''"/>
+  <xsl:param name="out:InheritSId" select="''"/>
+
   <xsl:template match="/">
-    <xsl:apply-templates select="//*[@OId][not(ancestor::*[@OId])]" mode="out:object"/>
+    <xsl:choose>
+      <!-- A channel's message: an m:Set of its root (in its space; a new root gets one). An import
+           with a link also links the new root from its parent (a DocumentLink named after the
+           central topic, in the space this request allocated). -->
+      <xsl:when test="contains($b:Modes, ' Execute ') or contains($b:Modes, ' Import ')">
+        <m:Set>
+          <xsl:if test="$out:SId != ''">
+            <xsl:attribute name="SId"><xsl:value-of select="$out:SId"/></xsl:attribute>
+            <xsl:attribute name="LastTNum"><xsl:value-of select="$out:LastTNum"/></xsl:attribute>
+          </xsl:if>
+          <m:Root Id="{$b:RootId}">
+            <xsl:if test="$out:InheritId != ''">
+              <xsl:attribute name="InheritId"><xsl:value-of select="$out:InheritId"/></xsl:attribute>
+              <xsl:attribute name="InheritSId"><xsl:value-of select="$out:InheritSId"/></xsl:attribute>
+            </xsl:if>
+          </m:Root>
+          <xsl:apply-templates select="//*[@OId][not(ancestor::*[@OId])]" mode="out:object"/>
+        </m:Set>
+        <xsl:if test="$out:WithLink">
+          <m:Set SId="{$out:ParentSId}">
+            <m:Root Id="{$out:ParentId}"/>
+            <m:Root Id="{$b:RootId}" SId="Allocated"/>
+            <m:Any m:Id="{$out:ParentId}" m:RefOnly="true">
+              <c:DocumentLink m:Id="{$out:LinkId}" m:TargetId="{$b:RootId}" m:TargetSId="Allocated">
+                <c:Name m:Index="0"><c:Name><xsl:value-of select="(//*[@OId])[2]/*[local-name() = 'Text']/@PlainText"/></c:Name></c:Name>
+              </c:DocumentLink>
+            </m:Any>
+          </m:Set>
+        </xsl:if>
+      </xsl:when>
+      <xsl:otherwise>
+        <xsl:apply-templates select="//*[@OId][not(ancestor::*[@OId])]" mode="out:object"/>
+      </xsl:otherwise>
+    </xsl:choose>
   </xsl:template>
 
   <!-- An object; the top one has no parent, the others are bound under the containing property
@@ -42,6 +79,10 @@
     <xsl:param name="containingProperty" select="''"/>
     <xsl:variable name="bound">
       <xsl:choose>
+        <!-- An object the channel's model holds already (an edit of an open channel) keeps its place. -->
+        <xsl:when test="($parentId = '' and contains($b:Modes, ' Execute ')) or out:FindParentId(string(@OId)) != ''">
+          <xsl:value-of select="@OId"/>
+        </xsl:when>
         <xsl:when test="$parentId = ''">
           <xsl:value-of select="out:OutbindSimpleObject(string(@OId), local-name())"/>
         </xsl:when>

@@ -37,6 +37,11 @@ namespace Elnerex.Denali.Client.Xml
 		}
 
 		/// <summary>
+		/// True when the text is XML markup (e.g. the content of an m:Any), written as it is.
+		/// </summary>
+		public bool IsMarkup { get; set; }
+
+		/// <summary>
 		/// Writes the element; null children are skipped.
 		/// </summary>
 		public void Write(StringBuilder builder)
@@ -67,7 +72,7 @@ namespace Elnerex.Denali.Client.Xml
 			}
 			if (_text != null)
 			{
-				builder.Append(SecurityElement.Escape(_text));
+				builder.Append(IsMarkup ? _text : SecurityElement.Escape(_text));
 			}
 			builder.Append("</").Append(_name).Append('>');
 		}

@@ -272,7 +272,11 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
 			lock (this)
 			{
 				_messages.AddLast(message);
-				SetStateReady();
+				// While a pause is pending or in effect the message waits for Resume.
+				if (!_pauseRequested && _state != State.Paused)
+				{
+					SetStateReady();
+				}
 			}
 		}
 

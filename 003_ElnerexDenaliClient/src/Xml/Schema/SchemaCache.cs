@@ -175,7 +175,7 @@ namespace Elnerex.Denali.Client.Xml.Schema
 		public void InitializeSchemas()
 		{
 			// Initialization runs at most once; schemas added after this point are not analyzed
-			// unless a new cache is built, since the flag is never reset here.
+			// unless DropSchemas clears the set and the flag first.
 			if (_schemaSet != null && !_schemaInitialized)
 			{
 				InitializeSchema();
@@ -188,9 +188,9 @@ namespace Elnerex.Denali.Client.Xml.Schema
 		/// </summary>
 		public void DropSchemas()
 		{
-			// Clearing the set while the flag stays set means a later AddSchema plus
-			// InitializeSchemas will not recompile.
+			// Clearing the flag lets a later AddSchema plus InitializeSchemas compile anew.
 			_schemaSet = null;
+			_schemaInitialized = false;
 			// Each cache gets a fresh dictionary rather than Clear(), so callers still holding the
 			// old dictionaries from the properties keep the old contents.
 			_annotations = new Dictionary<XmlQualifiedName, Dictionary<string, Dictionary<string, string>>>();
