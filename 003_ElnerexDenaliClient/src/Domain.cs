@@ -590,8 +590,8 @@ namespace Elnerex.Denali.Client
 				File.Create(filePath).Close();
 			}
 
-			int pathStart = assemblyPath.IndexOf(UnitTestFileDelimiter) + UnitTestFileDelimiter.Length;
-			assemblyPath = assemblyPath.Substring(pathStart);
+			// The code base is a file URI; its local path keeps the root on every platform.
+			assemblyPath = new Uri(assemblyPath).LocalPath;
 
 			string arguments = UnitTestQuoteDelimiter + assemblyPath + UnitTestQuoteDelimiter + UnitTestXmlDelimiter +
 			                   UnitTestQuoteDelimiter + filePath + UnitTestQuoteDelimiter;
@@ -2692,8 +2692,15 @@ namespace Elnerex.Denali.Client
 
 				if (result != null)
 				{
-					// Create a temporary secondary channel
+					// Create a temporary secondary channel, on the object and in the space of the
+					// snapshot as for a map, so that the rest of its objects can be read
 					SecondaryChannel channel = new SecondaryChannel(_spaceManager, null, null, _schemaCache);
+					channel.InitializeObjectId(clientState.ObjectId);
+					XPathNavigator spaceIdNavigator = result.CreateNavigator().SelectSingleNode("//m:Snapshot/@SId", NamespaceManager.Manager);
+					if (spaceIdNavigator != null)
+					{
+						channel.Initialize(_spaceManager.AttachToSpace(channel, int.Parse(spaceIdNavigator.Value)));
+					}
 
 					// Create channel mode parameters
 					XsltArgumentList parameters = new XsltArgumentList();
@@ -3794,8 +3801,7 @@ namespace Elnerex.Denali.Client
 		private const string UserNameTokenBindingSuffix = "unt";
 		private const string HttpBindingSuffix = "http";
 
-		private const string UnitTestFileDelimiter = "///";
-		private const string UnitTestXmlDelimiter = " /xml ";
+		private const string UnitTestXmlDelimiter = " --result=";
 		private const string UnitTestQuoteDelimiter = "\"";
 
 		internal static object CallbackGuard = new object();

@@ -59,7 +59,11 @@ namespace Elnerex.Denali.Example
 			return arg is DateTime ? ((DateTime)arg).ToString("u") : "" + arg;
 		}
 
-		public void OnWhoAmI(object state, IUser user) { Print("OnWhoAmI", state, user); }
+		/// <summary>The user of the last OnWhoAmI and the content of the last OnEcho.</summary>
+		public IUser User;
+		public string LastEcho;
+
+		public void OnWhoAmI(object state, IUser user) { User = user; Print("OnWhoAmI", state, user); }
 		public void OnWhoIs(object state, IUser user) { Print("OnWhoIs", state, user); }
 		public void OnListUsers(object state, IUserList users) { Print("OnListUsers", state, users); }
 		public void OnServerTime(object state, DateTime time) { Print("OnServerTime", state, time); }
@@ -91,7 +95,7 @@ namespace Elnerex.Denali.Example
 		public void OnGetSecondaryVersion(object state, Guid objectId, Guid versionId, string contentXml) { Print("OnGetSecondaryVersion", state, objectId, versionId, contentXml); }
 		public void OnPolled(object state, int channelHandle) { Print("OnPolled", state, channelHandle); }
 		public void OnApplyTransactionDelta(object state, int channelHandle) { Print("OnApplyTransactionDelta", state, channelHandle); }
-		public void OnEcho(ChannelType channelType, int handleHandle, string contentXml, long transactionNumber) { Print("OnEcho", channelType, handleHandle, contentXml, transactionNumber); }
+		public void OnEcho(ChannelType channelType, int handleHandle, string contentXml, long transactionNumber) { LastEcho = contentXml; Print("OnEcho", channelType, handleHandle, contentXml, transactionNumber); }
 		public void OnDeleted(object state, Guid objectId) { Print("OnDeleted", state, objectId); }
 		public void OnEndSearch(object state, Guid objectId, string contentXml) { Print("OnEndSearch", state, objectId, contentXml); }
 		public void OnSearchWorkspaceCompleted(object state, Guid objectId) { Print("OnSearchWorkspaceCompleted", state, objectId); }

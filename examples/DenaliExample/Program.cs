@@ -1,6 +1,7 @@
 // Plays the host's part for Elnerex.Denali.Client: configures DenaliApplication (cache and log
 // folders), lists the connections of a user from the Denali server's global directory and logs
-// in to the first one (who am I, the users, the server time, the system information).
+// in to the first one (who am I, the users, the server time, the system information), then works
+// with a workspace and a map there (Workspace.cs).
 using System;
 using System.IO;
 using System.Threading;
@@ -86,6 +87,7 @@ namespace Elnerex.Denali.Example
 			domainHost.WaitFor("OnServerTime");
 			domain.GetSystemInformation(null);
 			domainHost.WaitFor("OnGetSystemInformation");
+			Workspace.Run(application, domain, domainHost, host.First);
 			domain.Stop(StopUrgency.Default);
 			return 0;
 		}

@@ -404,8 +404,9 @@ namespace Elnerex.Denali.Server
 		#region Retrieve and poll
 
 		/// <summary>
-		/// m:From: one m:Snapshot per m:Root, holding the objects its m:Select picks ("*", "*[@m:Id='x']",
-		/// "*[m:Contains(c:Name, "text") or ...]", "count(...)"), or NotExpired="true" when m:IfExpired's
+		/// m:From: one m:Snapshot per m:Root (Count: the objects of the root), holding the objects its
+		/// m:Select picks ("*", "*[@m:Id='x']", "*[m:Contains(c:Name, "text") or ...]", "count(...)"),
+		/// with their objects when an m:InnerSelect follows, or NotExpired="true" when m:IfExpired's
 		/// TNum is current for that root.
 		/// </summary>
 		private void Retrieve(XmlElement from, XmlElement response, Request request)
@@ -416,7 +417,7 @@ namespace Elnerex.Denali.Server
 			int recurse = 0;
 			foreach (XmlElement element in Elements(from))
 			{
-				if (element.LocalName == "Select")
+				if (element.LocalName == "Select" || element.LocalName == "InnerSelect")
 				{
 					selects.Add(element);
 				}
@@ -498,7 +499,7 @@ namespace Elnerex.Denali.Server
 						snapshot.AppendChild(copy);
 					}
 				}
-				snapshot.SetAttribute("Count", snapshot.ChildNodes.Count.ToString());
+				snapshot.SetAttribute("Count", objects.Count.ToString());
 			}
 		}
 
@@ -540,7 +541,7 @@ namespace Elnerex.Denali.Server
 			return false;
 		}
 
-		/// <summary>True when a property of the object (not of its child objects) named name holds text.</summary>
+		/// <summary>True when a property of the object (not of its child objects) named name, or extracted as name (m:Extract), holds text.</summary>
 		private static bool Contains(XmlElement element, string name, string text)
 		{
 			foreach (XmlElement child in Elements(element))
@@ -726,7 +727,7 @@ namespace Elnerex.Denali.Server
 		{
 			foreach (XmlAttribute attribute in element.Attributes)
 			{
-				if (attribute.Value == value)
+				if (attribute.Value == value || attribute.Value.EndsWith(":" + value))
 				{
 					return true;
 				}

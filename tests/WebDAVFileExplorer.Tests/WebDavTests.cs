@@ -28,6 +28,8 @@ namespace Elnerex.WebDAVFileExplorer.Tests
 			free.Stop();
 			s_root = Path.Combine(Path.GetTempPath(), "webdav-" + port);
 			s_url = "http://127.0.0.1:" + port + "/";
+			if (Directory.Exists(s_root))
+				Directory.Delete(s_root, true);
 			// In its own session: apache signals its whole process group when it stops.
 			s_apache = Process.Start(new ProcessStartInfo("setsid", string.Format("bash \"{0}\" {1} \"{2}\"",
 				Path.Combine(dir, "001_ElnerexWebDAVFileExplorer/webdav/start.sh"), port, s_root)) { UseShellExecute = false });
@@ -41,6 +43,7 @@ namespace Elnerex.WebDAVFileExplorer.Tests
 		{
 			Process.Start("kill", "-TERM " + s_apache.Id).WaitForExit();
 			s_apache.WaitForExit(10000);
+			Directory.Delete(s_root, true);
 		}
 
 		private static string Served(string folder, params string[] files)

@@ -218,7 +218,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 		/// <summary>
 		/// Forgets what the channel read, so that the next open reads everything again.
 		/// </summary>
-		public void ForceEmpty()
+		public virtual void ForceEmpty()
 		{
 			_isActive = false;
 			lock (_knownTransactionNumbers)

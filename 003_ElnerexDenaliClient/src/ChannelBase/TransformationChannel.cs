@@ -795,6 +795,18 @@ namespace Elnerex.Denali.Client.ChannelBase
 			_dataModel.Version = oldVersion;
 		}
 
+		/// <summary>
+		/// Also empties the model, so that the next open binds everything anew.
+		/// </summary>
+		public override void ForceEmpty()
+		{
+			base.ForceEmpty();
+			lock (this)
+			{
+				ResetModel();
+			}
+		}
+
 		public Model DataModel
 		{
 			get { return _dataModel; }

@@ -29,7 +29,7 @@
     <xsl:if test="sr:NextDocument()">
       <xsl:variable name="documentId" select="sr:GetDocumentId()"/>
       <xsl:variable name="documentName" select="sr:GetDocumentName()"/>
-      <xsl:variable name="hits" select=".//*[@Id = $documentId or @m:Id = $documentId]//*[@m:Id][@m:Id != $documentId]"/>
+      <xsl:variable name="hits" select="//*[@Id = $documentId or @m:Id = $documentId or @RootId = $documentId]//*[@m:Id][@m:Id != $documentId][not(@m:More)]"/>
       <xsl:if test="$hits">
         <Document Id="{$documentId}" Name="{$documentName}" SId="{$spaceId}">
           <xsl:for-each select="$hits">

@@ -152,8 +152,19 @@
           <xsl:if test="string($context) != ''">
             <xsl:attribute name="m:Context"><xsl:value-of select="$context"/></xsl:attribute>
           </xsl:if>
+          <!-- The values the server extracts (for a search), as the schema names them. -->
+          <xsl:variable name="withExtracts" select="out:GetWithExtracts($id, $path)"/>
+          <xsl:if test="$withExtracts != ''">
+            <xsl:attribute name="m:WithExtracts"><xsl:value-of select="$withExtracts"/></xsl:attribute>
+          </xsl:if>
           <xsl:for-each select="@*[namespace-uri() = '']">
-            <xsl:element name="c:{local-name()}"><xsl:value-of select="."/></xsl:element>
+            <xsl:element name="c:{local-name()}">
+              <xsl:variable name="extract" select="out:GetExtract($id, $path, local-name())"/>
+              <xsl:if test="$extract != ''">
+                <xsl:attribute name="m:Extract"><xsl:value-of select="$extract"/></xsl:attribute>
+              </xsl:if>
+              <xsl:value-of select="."/>
+            </xsl:element>
           </xsl:for-each>
         </xsl:element>
       </xsl:otherwise>
