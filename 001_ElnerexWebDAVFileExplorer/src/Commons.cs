@@ -39,7 +39,7 @@ namespace Elnerex.WebDAVFileExplorer
 			if (topic == null)
 				return false;
 			string uri = topic.BusinessTopic.BusinessTypeUri;
-			return uri != null && uri.StartsWith("http://elnerex.com/2007/WebDAV/FileExplorer/", StringComparison.Ordinal);
+			return uri != null && uri.StartsWith(FEBT_URI + "/", StringComparison.Ordinal);
 		}
 
 		/// <summary>True while the topic carries a valid File Explorer fetch type (false after Detach).</summary>

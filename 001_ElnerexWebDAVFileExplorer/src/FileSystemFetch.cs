@@ -62,15 +62,16 @@ namespace Elnerex.WebDAVFileExplorer
 			if (fetchType != "Folder")
 				foreach (string file in Directory.GetFiles(path))
 					entries.Add(new Entry { Name = Path.GetFileName(file), Address = Path.GetFullPath(file), IsFolder = false });
+			return entries;
+		}
+
+		/// <summary>Adds a subtopic for each entry, folders first, each group by name.</summary>
+		internal static void AddEntries(Topic parent, List<Entry> entries, string folderUri, string fileUri)
+		{
 			entries.Sort(delegate(Entry a, Entry b)
 			{
 				return a.IsFolder != b.IsFolder ? (a.IsFolder ? -1 : 1) : string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
 			});
-			return entries;
-		}
-
-		internal static void AddEntries(Topic parent, List<Entry> entries, string folderUri, string fileUri)
-		{
 			string fetchType = Commons.GetFetchType(parent);
 			foreach (Entry entry in entries)
 			{

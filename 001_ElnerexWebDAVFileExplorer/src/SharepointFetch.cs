@@ -83,10 +83,6 @@ namespace Elnerex.WebDAVFileExplorer
 				string name = Uri.UnescapeDataString(address.AbsolutePath.TrimEnd('/'));
 				entries.Add(new FileSystemFetch.Entry { Name = name.Substring(name.LastIndexOf('/') + 1), Address = address.AbsoluteUri, IsFolder = isFolder });
 			}
-			entries.Sort(delegate(FileSystemFetch.Entry a, FileSystemFetch.Entry b)
-			{
-				return a.IsFolder != b.IsFolder ? (a.IsFolder ? -1 : 1) : string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase);
-			});
 			return entries;
 		}
 

@@ -484,7 +484,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 			DisableBinaryCache = disableBinaryCache;
 			OpenChannelAsyncResult result = new OpenChannelAsyncResult(asyncCallback, asyncState, this, id, contentWriter);
 			result.Retriever = _manager.GetRetriever(RetrieverType.Open);
-			result.Retriever.BeginRetrieve(CreateOpenQuery(id, spaceId, versionId, disableContentCache, disableBinaryCache, maxDepth), OpenAsyncCallback, result);
+			result.Retriever.BeginRetrieve(CreateOpenQuery(id, spaceId, versionId, disableContentCache, maxDepth), OpenAsyncCallback, result);
 			return result;
 		}
 
@@ -496,11 +496,8 @@ namespace Elnerex.Denali.Client.ChannelBase
 			return Open(id, spaceId, versionId, disableContentCache, disableBinaryCache, maxDepth, contentWriter, asyncCallback, asyncState);
 		}
 
-		private string CreateOpenQuery(Guid id, int spaceId, Guid versionId, bool disableContentCache, bool disableBinaryCache, int? maxDepth)
+		private string CreateOpenQuery(Guid id, int spaceId, Guid versionId, bool disableContentCache, int? maxDepth)
 		{
-			RootDeclaration declaration = HasInheritedRoot && InheritSpaceId.HasValue
-				? new RootDeclaration(id, versionId, InheritRootId, InheritSpaceId.Value)
-				: new RootDeclaration(id, versionId);
 			XmlStringElement ifExpired = null;
 			if (!disableContentCache && versionId == Guid.Empty && CacheAllowed)
 			{
@@ -510,8 +507,20 @@ namespace Elnerex.Denali.Client.ChannelBase
 					ifExpired = SpaceManager.IfExpired(id, lastTNum, 0);
 				}
 			}
-			string query = SpaceManager.CreateRetrieveQuery(id, spaceId, declaration, ifExpired, maxDepth, SessionContextKey).ToString();
-			return query + (disableBinaryCache ? string.Empty : SpaceManager.CreateWithHashesString(_manager.GetGlobalHashesForRetrieve()));
+			return CreateRetrieveQuery(id, spaceId, id, versionId, ifExpired, maxDepth);
+		}
+
+		/// <summary>
+		/// The retrieve of an object under this channel's root (with its inherited root, if any),
+		/// sending the known binary hashes unless the binary cache is off.
+		/// </summary>
+		private string CreateRetrieveQuery(Guid objectId, int spaceId, Guid rootId, Guid versionId, XmlStringElement ifExpired, int? depth)
+		{
+			RootDeclaration declaration = HasInheritedRoot && InheritSpaceId.HasValue
+				? new RootDeclaration(rootId, versionId, InheritRootId, InheritSpaceId.Value)
+				: new RootDeclaration(rootId, versionId);
+			return SpaceManager.CreateRetrieveQuery(objectId, spaceId, declaration, ifExpired, depth, SessionContextKey).ToString()
+				+ (DisableBinaryCache ? string.Empty : SpaceManager.CreateWithHashesString(_manager.GetGlobalHashesForRetrieve()));
 		}
 
 		private void OpenAsyncCallback(IAsyncResult asyncResult)
@@ -567,12 +576,8 @@ namespace Elnerex.Denali.Client.ChannelBase
 
 		private string CreateContinueQuery(Guid objectId)
 		{
-			RootDeclaration declaration = HasInheritedRoot && InheritSpaceId.HasValue
-				? new RootDeclaration(_objectId, SnapshotVersionId, InheritRootId, InheritSpaceId.Value)
-				: new RootDeclaration(_objectId, SnapshotVersionId);
 			int depth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthMapProgressive, CustomParameterDefaults.RecurseDepthMapProgressive);
-			return SpaceManager.CreateRetrieveQuery(objectId, _manager.SpaceId, declaration, null, depth, SessionContextKey).ToString()
-				+ (DisableBinaryCache ? string.Empty : SpaceManager.CreateWithHashesString(_manager.GetGlobalHashesForRetrieve()));
+			return CreateRetrieveQuery(objectId, _manager.SpaceId, _objectId, SnapshotVersionId, null, depth);
 		}
 
 		/// <summary>
