@@ -6,6 +6,7 @@ using System.Threading;
 using NUnit.Framework;
 using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Server;
+using static Elnerex.Denali.Client.Tests.RecordingDomainHost;
 
 namespace Elnerex.Denali.Client.Tests
 {
@@ -58,20 +59,11 @@ namespace Elnerex.Denali.Client.Tests
 				application.AddSchema(File.ReadAllBytes(schema));
 			}
 			application.InitializeSchemas();
-			Domain domain = new Domain();
-			domain.SetDenaliApplication(application);
-			domain.SetHost(host);
-			domain.SetDomainConnectionSettings(_server.DomainUrl("Research"), name, password, ClientAuthentication.UserName, ClientProxy.None, null, null, null);
-			domain.Start(null);
+			Domain domain = RecordingDomainHost.StartDomain(host, _server, "Research", name, password, application);
 			domain.WhoAmISync(null);
 			user = (IUser)host.WaitFor("OnWhoAmI").Args[1];
 			domain.SetOfflineUserId((ulong)user.GetId());
 			return domain;
-		}
-
-		private static string B64(Guid id)
-		{
-			return Convert.ToBase64String(id.ToByteArray());
 		}
 
 		/// <summary>The content of the last echo to the channel.</summary>
@@ -258,14 +250,8 @@ namespace Elnerex.Denali.Client.Tests
 		/// <summary>Retrieves the root as alice, straight from the server: the answer.</summary>
 		private string Retrieve(int spaceId, Guid root)
 		{
-			using (WebClient client = new WebClient())
-			{
-				client.Headers[HttpRequestHeader.ContentType] = "application/soap+xml; charset=utf-8";
-				return client.UploadString(_server.DomainUrl("Research") + "/DataModelService/unt.asmx",
-					"<s:Envelope xmlns:s='http://www.w3.org/2003/05/soap-envelope'><s:Header><Security><UsernameToken><Username>alice</Username>" +
-					"<Password>secret</Password></UsernameToken></Security></s:Header><s:Body><m:Retrieve xmlns:m='http://schemas.elnerex.com/Denali/Model/2005'>" +
-					"<m:From SId='" + spaceId + "'><m:Root Id='" + B64(root) + "'/><m:Select>*[@m:Id='" + B64(root) + "']</m:Select></m:From></m:Retrieve></s:Body></s:Envelope>");
-			}
+			return RecordingDomainHost.Soap(_server, "<m:Retrieve xmlns:m='http://schemas.elnerex.com/Denali/Model/2005'>" +
+				"<m:From SId='" + spaceId + "'><m:Root Id='" + B64(root) + "'/><m:Select>*[@m:Id='" + B64(root) + "']</m:Select></m:From></m:Retrieve>");
 		}
 
 		[Test]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Windows.Forms;
 using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Server;
@@ -75,21 +76,41 @@ namespace Elnerex.Denali.Client.Tests
 
 		/// <summary>
 		/// A Domain for a user of a server stand-in domain, set up and started on this thread
-		/// (the host's thread), with the library configured under a temporary folder.
+		/// (the host's thread), with the given library or one configured under a temporary folder.
 		/// </summary>
-		public static Domain StartDomain(RecordingDomainHost host, DenaliServer server, string domain, string user, string password)
+		public static Domain StartDomain(RecordingDomainHost host, DenaliServer server, string domain, string user, string password, DenaliApplication application = null)
 		{
-			DenaliApplication application = new DenaliApplication();
-			string work = Path.Combine(Path.GetTempPath(), "denali-domain-tests");
-			application.SetCacheDirectory(Path.Combine(work, "cache"));
-			application.SetExternalBinariesDirectory(Path.Combine(work, "binaries"));
-			application.SetLogSettings(Path.Combine(work, "log"), true, true, LogLevel.LogError, null, null);
+			if (application == null)
+			{
+				application = new DenaliApplication();
+				string work = Path.Combine(Path.GetTempPath(), "denali-domain-tests");
+				application.SetCacheDirectory(Path.Combine(work, "cache"));
+				application.SetExternalBinariesDirectory(Path.Combine(work, "binaries"));
+				application.SetLogSettings(Path.Combine(work, "log"), true, true, LogLevel.LogError, null, null);
+			}
 			Domain result = new Domain();
 			result.SetDenaliApplication(application);
 			result.SetHost(host);
 			result.SetDomainConnectionSettings(server.DomainUrl(domain), user, password, ClientAuthentication.UserName, ClientProxy.None, null, null, null);
 			result.Start(null);
 			return result;
+		}
+
+		public static string B64(Guid id)
+		{
+			return Convert.ToBase64String(id.ToByteArray());
+		}
+
+		/// <summary>Sends one data model operation as alice, straight to the server; returns the answer.</summary>
+		public static string Soap(DenaliServer server, string operation)
+		{
+			using (WebClient client = new WebClient())
+			{
+				client.Headers[HttpRequestHeader.ContentType] = "application/soap+xml; charset=utf-8";
+				return client.UploadString(server.DomainUrl("Research") + "/DataModelService/unt.asmx",
+					"<s:Envelope xmlns:s='http://www.w3.org/2003/05/soap-envelope'><s:Header><Security><UsernameToken><Username>alice</Username>" +
+					"<Password>secret</Password></UsernameToken></Security></s:Header><s:Body>" + operation + "</s:Body></s:Envelope>");
+			}
 		}
 
 		public void OnWhoAmI(object state, IUser user) { Record("OnWhoAmI", state, user); }

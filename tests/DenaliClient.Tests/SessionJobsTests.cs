@@ -4,6 +4,7 @@ using System.Net;
 using NUnit.Framework;
 using Elnerex.Denali.Client.ChannelBase;
 using Elnerex.Denali.Server;
+using static Elnerex.Denali.Client.Tests.RecordingDomainHost;
 
 namespace Elnerex.Denali.Client.Tests
 {
@@ -47,21 +48,9 @@ namespace Elnerex.Denali.Client.Tests
 			return (IUser)_host.WaitFor("OnWhoAmI").Args[1];
 		}
 
-		private static string B64(Guid id)
-		{
-			return Convert.ToBase64String(id.ToByteArray());
-		}
-
-		/// <summary>Sends one SOAP operation as alice, straight to the server; returns the answer.</summary>
 		private string Soap(string operation)
 		{
-			using (WebClient client = new WebClient())
-			{
-				client.Headers[HttpRequestHeader.ContentType] = "application/soap+xml; charset=utf-8";
-				return client.UploadString(_server.DomainUrl("Research") + "/DataModelService/unt.asmx",
-					"<s:Envelope xmlns:s='http://www.w3.org/2003/05/soap-envelope'><s:Header><Security><UsernameToken><Username>alice</Username>" +
-					"<Password>secret</Password></UsernameToken></Security></s:Header><s:Body>" + operation + "</s:Body></s:Envelope>");
-			}
+			return RecordingDomainHost.Soap(_server, operation);
 		}
 
 		/// <summary>The stored home (profile root) of a user, as the server answers it.</summary>
