@@ -1902,6 +1902,7 @@ namespace Elnerex.Denali.Client
 			clientState.Channel = channel;
 
 			channel.DisableBinaryCache = disableBinaryCache;
+			channel.SnapshotVersionId = versionId;
 
 			IAsyncResult result = _spaceManager.Get(id, spaceId, inheritId, inheritSpaceId, versionId, disableContentCache, disableBinaryCache,
 		                  			GetMapAsyncCallback, clientState);
@@ -2582,6 +2583,7 @@ namespace Elnerex.Denali.Client
 		{
 			SecondaryChannel channel = CreateSecondaryChannel();
 			channel.InitializeObjectId(id);
+			channel.SnapshotVersionId = versionId;
 			channel.HasInheritedRoot = true;
 			channel.InheritRootId = inheritId;
 			channel.InheritSpaceId = inheritSpaceId;
@@ -2696,6 +2698,7 @@ namespace Elnerex.Denali.Client
 					// snapshot as for a map, so that the rest of its objects can be read
 					SecondaryChannel channel = new SecondaryChannel(_spaceManager, null, null, _schemaCache);
 					channel.InitializeObjectId(clientState.ObjectId);
+					channel.SnapshotVersionId = clientState.VersionId;
 					XPathNavigator spaceIdNavigator = result.CreateNavigator().SelectSingleNode("//m:Snapshot/@SId", NamespaceManager.Manager);
 					if (spaceIdNavigator != null)
 					{

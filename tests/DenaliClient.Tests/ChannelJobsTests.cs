@@ -233,8 +233,9 @@ namespace Elnerex.Denali.Client.Tests
 			int workspaceSpace, workspaceHandle;
 			int mapSpace = ImportSampleMap(host, domain, user, out workspace, out workspaceSpace, out workspaceHandle);
 			Guid version = new Guid(Convert.FromBase64String(Regex.Match(Retrieve(mapSpace, Map), "VId=\"([^\"]+)\"").Groups[1].Value));
+			string changed = SampleMap.Replace("Release 1.0", "Release 2.0").Replace("Write the notes", "Write the docs");
 			int handle = domain.OpenMapSync(null, Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
-			domain.Execute(null, handle, SampleMap.Replace("Release 1.0", "Release 2.0"), ExecutionPriority.Normal);
+			domain.Execute(null, handle, changed, ExecutionPriority.Normal);
 			host.WaitFor("OnApplyTransactionDelta");
 
 			domain.OpenMapSync("v", Map, mapSpace, workspace, workspaceSpace, version, true, true);
@@ -243,7 +244,28 @@ namespace Elnerex.Denali.Client.Tests
 			StringAssert.Contains("Write the notes", (string)open.Args[2]);
 			Assert.AreEqual(version, open.Args[3]);
 			domain.GetMapSync("g", Map, mapSpace, workspace, workspaceSpace, version, false, false);
-			StringAssert.Contains("Release 1.0", (string)host.WaitFor("OnGetMapVersion").Args[3]);
+			string got = (string)host.WaitFor("OnGetMapVersion").Args[3];
+			StringAssert.Contains("Release 1.0", got);
+			StringAssert.Contains("Write the notes", got);
+
+			// A secondary's version the same way, opened and got as it was.
+			Guid secondary = Guid.NewGuid();
+			domain.ImportSecondarySync(null, secondary, Guid.NewGuid(), workspaceHandle, SampleMap.Replace(B64(Map), B64(secondary)), true);
+			host.WaitFor("OnImportSecondary");
+			int space = LinkTarget(host, domain, workspaceHandle, secondary);
+			version = new Guid(Convert.FromBase64String(Regex.Match(Retrieve(space, secondary), "VId=\"([^\"]+)\"").Groups[1].Value));
+			domain.OpenSecondarySync(null, secondary, space, workspace, workspaceSpace, Guid.Empty, true, true);
+			handle = (int)host.WaitFor("OnOpenSecondary").Args[1];
+			domain.Execute(null, handle, changed.Replace(B64(Map), B64(secondary)), ExecutionPriority.Normal);
+			host.WaitFor("OnApplyTransactionDelta", 2);
+			domain.OpenSecondarySync("v", secondary, space, workspace, workspaceSpace, version, true, true);
+			open = host.WaitFor("OnOpenSecondaryVersion");
+			StringAssert.Contains("Write the notes", (string)open.Args[2]);
+			Assert.AreEqual(version, open.Args[3]);
+			domain.GetSecondarySync("g", secondary, space, workspace, workspaceSpace, version, true, true);
+			got = (string)host.WaitFor("OnGetSecondaryVersion").Args[3];
+			StringAssert.Contains("Release 1.0", got);
+			StringAssert.Contains("Write the notes", got);
 			domain.Stop(StopUrgency.Default);
 		}
 
