@@ -167,10 +167,12 @@ namespace Elnerex.Denali.Client.Tests
 			int workspaceSpace, workspaceHandle;
 			int mapSpace = ImportSampleMap(host, domain, user, out workspace, out workspaceSpace, out workspaceHandle);
 			int handle = domain.OpenMapSync(null, Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
-			host.WaitFor("OnOpenMap");
+			// The map's View is private (Application.xsd): stored as alice's own, hers alone.
+			StringAssert.Contains("<ap:View Zoom=\"100\"", (string)host.WaitFor("OnOpenMap").Args[2]);
+			StringAssert.Contains("m:Index=\"0@" + user.GetId() + "\" m:Context=\"private\"", Retrieve(mapSpace, Map));
 			Domain bobDomain = Login(bobHost, out bob, "bob", "builder");
 			int bobHandle = bobDomain.OpenMapSync(null, Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
-			bobHost.WaitFor("OnOpenMap");
+			StringAssert.DoesNotContain("<ap:View", (string)bobHost.WaitFor("OnOpenMap").Args[2]);
 
 			domain.Execute("x", handle, SampleMap.Replace("Release 1.0", "Release 2.0"), ExecutionPriority.Normal);
 			Assert.AreEqual(handle, host.WaitFor("OnApplyTransactionDelta").Args[1]);
@@ -180,6 +182,16 @@ namespace Elnerex.Denali.Client.Tests
 			// A poll brings only the transactions after the last one known.
 			Poll(bobHost, bobDomain, bobHandle);
 			Assert.AreEqual("", LastEcho(bobHost, bobHandle));
+
+			RootIdentificationList roots = new RootIdentificationList();
+			roots.Add(new RootIdentification(Map, mapSpace));
+			UserList users = new UserList();
+			users.Add(user);
+			domain.CleanPrivateAndIsolatedSync(null, workspace, workspaceSpace, roots, users);
+			host.WaitFor("OnCleanPrivateAndIsolated");
+			string stored = Retrieve(mapSpace, Map);
+			StringAssert.DoesNotContain("View", stored);
+			StringAssert.Contains("<c:Topic m:Id=\"7rDTvS4WS2a3mJOYmE33zQ==\"", stored);
 			bobDomain.Stop(StopUrgency.Default);
 			domain.Stop(StopUrgency.Default);
 		}

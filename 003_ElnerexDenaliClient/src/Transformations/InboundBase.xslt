@@ -108,8 +108,9 @@
     <xsl:if test="@m:TargetId and @m:TargetSId and in:IsLink($id)">
       <xsl:value-of select="in:SetLinkTarget($id, string(@m:TargetId), string(@m:TargetSId))"/>
     </xsl:if>
-    <xsl:for-each select="*[not(@m:Id)]">
-      <xsl:value-of select="in:InbindIndex($id, local-name(), string(@m:Index))"/>
+    <!-- A per-user value ("0@5") is bound under its raw index, and only for its own user. -->
+    <xsl:for-each select="*[not(@m:Id)][in:GetUserIdFromIndex(string(@m:Index)) = '' or in:GetUserIdFromIndex(string(@m:Index)) = $b:CurrentUserId]">
+      <xsl:value-of select="in:InbindIndex($id, local-name(), in:GetRawIndex(string(@m:Index)))"/>
     </xsl:for-each>
     <xsl:apply-templates select="*[@m:Id]" mode="in:bind">
       <xsl:with-param name="parentId" select="$id"/>
@@ -149,7 +150,8 @@
       <xsl:variable name="indexPath" select="in:GetValueIndexPath($id)"/>
       <xsl:variable name="schemaPath" select="in:GetSchemaPathFromValueIndexPath($id)"/>
       <xsl:if test="not($in:Strip and in:IsDenaliOnlyProperty($id, $schemaPath))">
-        <xsl:for-each select="*[not(@m:Id)][local-name() = $name][string(@m:Index) = $indexPath][1]">
+        <xsl:for-each select="*[not(@m:Id)][local-name() = $name][in:GetRawIndex(string(@m:Index)) = $indexPath]
+                              [in:GetUserIdFromIndex(string(@m:Index)) = '' or in:GetUserIdFromIndex(string(@m:Index)) = $b:CurrentUserId][1]">
           <xsl:element name="ap:{in:GetElementApNameFromName($name)}" namespace="{$b:ApplicationNamespace}">
             <xsl:for-each select="*">
               <xsl:attribute name="{local-name()}"><xsl:value-of select="."/></xsl:attribute>

@@ -2,8 +2,9 @@
 <!-- Host map XML to server XML. Every object of the host's map (an element with an OId) is bound
      into the channel's model (OutbindSimpleObject, weighted by its position among the objects of
      its containing property) and written as a server element with its id and weight, links with
-     their target. A value element becomes a server element with its index path (m:Index), its
-     context (m:Context, for private or personalised values) and one child element per attribute.
+     their target. A value element becomes a server element with its index path (m:Index; a private
+     or isolated value's ends in "@" and the current user's id), its context (m:Context, for private
+     or personalised values) and one child element per attribute.
      Groups are not written: they live on in the index paths of their values ("0#Group#0").
      Contained objects are written inside their parent. -->
 <xsl:stylesheet version="1.0"
@@ -148,7 +149,13 @@
           </xsl:choose>
         </xsl:variable>
         <xsl:element name="{concat(out:GetNamespacePrefix($id, $path), ':', $name)}">
-          <xsl:attribute name="m:Index"><xsl:value-of select="concat($index, $indexSuffix)"/></xsl:attribute>
+          <!-- A private or isolated value is the current user's own: its index carries the user ("0@5"). -->
+          <xsl:attribute name="m:Index">
+            <xsl:value-of select="concat($index, $indexSuffix)"/>
+            <xsl:if test="($context = 'private' or $context = 'isolated') and $b:CurrentUserId != ''">
+              <xsl:value-of select="concat('@', $b:CurrentUserId)"/>
+            </xsl:if>
+          </xsl:attribute>
           <xsl:if test="string($context) != ''">
             <xsl:attribute name="m:Context"><xsl:value-of select="$context"/></xsl:attribute>
           </xsl:if>
