@@ -787,6 +787,7 @@ namespace Elnerex.Denali.Client
 					// RootId is the object's 16 GUID bytes in Base64, always 24 characters, for
 					// example "AAECAwQFBgcICQoLDA0ODw==".
 					parameters.AddParam("RootId", XmlNamespace.DenaliBase, Convert.ToBase64String(channel.ObjectId.ToByteArray()));
+					parameters.AddParam(TransformationChannel.CurrentUserIdParameterName, XmlNamespace.DenaliBase, _spaceManager.CurrentUserId);
 
 					// Do the transformation
 					MemoryStream output = new MemoryStream();
@@ -1959,6 +1960,7 @@ namespace Elnerex.Denali.Client
 					parameters.AddExtensionObject("http://schemas.elnerex.com/Denali/InboundBase/2006", context);
 					parameters.AddExtensionObject(XmlNamespace.DenaliBase, context);
 					parameters.AddParam("RootId", XmlNamespace.DenaliBase, Convert.ToBase64String(channel.ObjectId.ToByteArray()));
+					parameters.AddParam(TransformationChannel.CurrentUserIdParameterName, XmlNamespace.DenaliBase, _spaceManager.CurrentUserId);
 
 					// Do the transformation
 					MemoryStream output = new MemoryStream();
@@ -2711,6 +2713,7 @@ namespace Elnerex.Denali.Client
 					parameters.AddExtensionObject("http://schemas.elnerex.com/Denali/InboundBase/2006", context);
 					parameters.AddExtensionObject(XmlNamespace.DenaliBase, context);
 					parameters.AddParam("RootId", XmlNamespace.DenaliBase, Convert.ToBase64String(channel.ObjectId.ToByteArray()));
+					parameters.AddParam(TransformationChannel.CurrentUserIdParameterName, XmlNamespace.DenaliBase, _spaceManager.CurrentUserId);
 
 					// Do the transformation
 					MemoryStream output = new MemoryStream();

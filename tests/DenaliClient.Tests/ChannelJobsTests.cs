@@ -170,6 +170,8 @@ namespace Elnerex.Denali.Client.Tests
 			// The map's View is private (Application.xsd): stored as alice's own, hers alone.
 			StringAssert.Contains("<ap:View Zoom=\"100\"", (string)host.WaitFor("OnOpenMap").Args[2]);
 			StringAssert.Contains("m:Index=\"0@" + user.GetId() + "\" m:Context=\"private\"", Retrieve(mapSpace, Map));
+			domain.GetMapSync("g", Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
+			StringAssert.Contains("<ap:View Zoom=\"100\"", (string)host.WaitFor("OnGetMap").Args[2]);
 			Domain bobDomain = Login(bobHost, out bob, "bob", "builder");
 			int bobHandle = bobDomain.OpenMapSync(null, Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
 			StringAssert.DoesNotContain("<ap:View", (string)bobHost.WaitFor("OnOpenMap").Args[2]);
