@@ -246,7 +246,7 @@ namespace Elnerex.Denali.Client.Tests
 			Guid workspace;
 			int workspaceSpace, workspaceHandle;
 			int mapSpace = ImportSampleMap(host, domain, user, out workspace, out workspaceSpace, out workspaceHandle);
-			Guid version = new Guid(Convert.FromBase64String(Regex.Match(Retrieve(mapSpace, Map), "VId=\"([^\"]+)\"").Groups[1].Value));
+			Guid version = CurrentVersion(mapSpace, Map);
 			string changed = SampleMap.Replace("Release 1.0", "Release 2.0").Replace("Write the notes", "Write the docs");
 			int handle = domain.OpenMapSync(null, Map, mapSpace, workspace, workspaceSpace, Guid.Empty, true, true);
 			domain.Execute(null, handle, changed, ExecutionPriority.Normal);
@@ -267,7 +267,7 @@ namespace Elnerex.Denali.Client.Tests
 			domain.ImportSecondarySync(null, secondary, Guid.NewGuid(), workspaceHandle, SampleMap.Replace(B64(Map), B64(secondary)), true);
 			host.WaitFor("OnImportSecondary");
 			int space = LinkTarget(host, domain, workspaceHandle, secondary);
-			version = new Guid(Convert.FromBase64String(Regex.Match(Retrieve(space, secondary), "VId=\"([^\"]+)\"").Groups[1].Value));
+			version = CurrentVersion(space, secondary);
 			domain.OpenSecondarySync(null, secondary, space, workspace, workspaceSpace, Guid.Empty, true, true);
 			handle = (int)host.WaitFor("OnOpenSecondary").Args[1];
 			domain.Execute(null, handle, changed.Replace(B64(Map), B64(secondary)), ExecutionPriority.Normal);
@@ -288,6 +288,12 @@ namespace Elnerex.Denali.Client.Tests
 		{
 			return RecordingDomainHost.Soap(_server, "<m:Retrieve xmlns:m='http://schemas.elnerex.com/Denali/Model/2005'>" +
 				"<m:From SId='" + spaceId + "'><m:Root Id='" + B64(root) + "'/><m:Select>*[@m:Id='" + B64(root) + "']</m:Select></m:From></m:Retrieve>");
+		}
+
+		/// <summary>The id of the root's current version, as the server answers it.</summary>
+		private Guid CurrentVersion(int spaceId, Guid root)
+		{
+			return new Guid(Convert.FromBase64String(Regex.Match(Retrieve(spaceId, root), "VId=\"([^\"]+)\"").Groups[1].Value));
 		}
 
 		[Test]
