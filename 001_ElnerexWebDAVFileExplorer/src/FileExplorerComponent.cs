@@ -194,7 +194,7 @@ namespace Elnerex.WebDAVFileExplorer
 
 			// pEnabled is only written for File Explorer topics. For any other selection it keeps
 			// the value it came in with.
-			if (Commons.IsFileExplorerBusinessTopic(m_app.ActiveDocument.Selection.PrimaryTopic))
+			if (m_app.ActiveDocument != null && Commons.IsFileExplorerBusinessTopic(m_app.ActiveDocument.Selection.PrimaryTopic))
 			{
 				pEnabled = (m_app.VisibleDocuments.Count > 0);
 			}
@@ -438,7 +438,11 @@ namespace Elnerex.WebDAVFileExplorer
 			{
 				if (ppStr.IndexOf("http") == -1)
 				sender.EnableOk(args.hwnd, false);
+				else
+				sender.EnableOk(args.hwnd, true);
 			}
+			else
+				sender.EnableOk(args.hwnd, true);
 		}
 
 		private int ValidateFailedEvent(ShellLibrary.ShellBrowseForFolderDialog sender,
