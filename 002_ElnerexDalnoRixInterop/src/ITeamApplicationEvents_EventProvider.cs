@@ -1017,8 +1017,23 @@ namespace Elnerex.DalnoRix.Interop
 
 		public void Dispose()
 		{
-			// Only finalization is suppressed here. Sinks still advised stay advised, and the
-			// connection point is not released by this call.
+			// Every sink still advised is unadvised, and the connection point is released, so a
+			// later add runs Init again.
+			lock (this)
+			{
+				if (m_ConnectionPoint != null)
+				{
+					int saEventSinkHelpersCount = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < saEventSinkHelpersCount; i++)
+					{
+						ITeamApplicationEvents_SinkHelper sinkHelper = (ITeamApplicationEvents_SinkHelper)m_aEventSinkHelpers[i];
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					}
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
 			System.GC.SuppressFinalize(this);
 		}
 
