@@ -122,7 +122,7 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
 					{
 						runOnce = false;
 					}
-					else
+					else if (_state != State.Ready && _state != State.Disposing)
 					{
 						// Pulses come only from SetStateReady and SetStateDisposing, so any other
 						// state change leaves this wait blocked until one of them.
@@ -363,6 +363,11 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
 						if (!_pauseRequested && _state != State.Paused)
 						{
 							SetStateReady();
+						}
+						else if (_pauseRequested && !processingBusy)
+						{
+							_pauseRequested = false;
+							SetStatePaused();
 						}
 						messageReplayed = true;
 					}
