@@ -91,10 +91,13 @@ namespace Elnerex.Denali.Client.ChannelBase
       /// <returns><c>true</c> if the channel was removed, <c>false</c> otherwise</returns>
       public bool RemoveChannel(Channel channel)
       {
-         // Takes no lock, unlike the other list updates. It returns false if the handle was not
+         // Takes the same lock as the other list updates. It returns false if the handle was not
          // mapped, and then the active and passive lists are left alone.
-         return _channelsByHandle.Remove(channel.Handle) &&
-                   (_activeChannels.Remove(channel) || _passiveChannels.Remove(channel));
+         lock (this)
+         {
+            return _channelsByHandle.Remove(channel.Handle) &&
+                      (_activeChannels.Remove(channel) || _passiveChannels.Remove(channel));
+         }
       }
 
       /// <summary>
@@ -408,9 +411,13 @@ namespace Elnerex.Denali.Client.ChannelBase
       /// </summary>
       public void CleanCache()
       {
-         // Reads the map without the lock, so a concurrent activation or close can break the
-         // enumeration.
-         foreach (Channel channel in _channelsByHandle.Values)
+         // Snapshots under the lock, as the other list readers do.
+         List<Channel> channels;
+         lock (this)
+         {
+            channels = new List<Channel>(_channelsByHandle.Values);
+         }
+         foreach (Channel channel in channels)
          {
             channel.CleanCache();
          }
@@ -751,8 +758,10 @@ namespace Elnerex.Denali.Client.ChannelBase
       /// <returns>List&lt;Channel&gt;.</returns>
       public List<Channel> GetActiveChannels()
       {
-         // Copies without taking the lock, so it can race with activation changes.
-         return new List<Channel>(_activeChannels);
+         lock (this)
+         {
+            return new List<Channel>(_activeChannels);
+         }
       }
       #endregion
    }
