@@ -202,7 +202,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 					}
 					return LogFormatter.LogWithDescriptionById(LogLevel.LogInfo, msg, "Management", "WhoIs", state.Id);
 				});
-				if (users.Length == 1)
+				if (users != null && users.Length == 1)
 				{
 					return users[0];
 				}
