@@ -281,11 +281,18 @@ namespace Elnerex.Denali.Client.ChannelBase
 			// The channel should not change any attributes except for the internal ones
 			// of the CacheInitializationChannel.
 			Model previousDataModel = DataModel;
-			ResetModel();
-			// throwException is false here, so an unusable cache is reported through the return
-			// value rather than thrown.
-			bool rehash = InitializeModelFromString(id, cachedFile, false);
-			_dataModel = previousDataModel;
+			bool rehash;
+			try
+			{
+				ResetModel();
+				// throwException is false here, so an unusable cache is reported through the return
+				// value rather than thrown.
+				rehash = InitializeModelFromString(id, cachedFile, false);
+			}
+			finally
+			{
+				_dataModel = previousDataModel;
+			}
 
 			return rehash;
 		}
@@ -595,7 +602,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 		/// </summary>
 		protected override string MergeContinueRetrieve(XPathDocument contentDocument, Guid continueId)
 		{
-			Byte[] result = null;
+			Byte[] result = new Byte[0];
 			
 			if (contentDocument != null)
 			{
