@@ -46,7 +46,7 @@ namespace Elnerex.Denali.Client
 				ClientState clientState = state != null ? (ClientState)state : null;
 				object stateToPass = clientState != null ? clientState.State : null;
 				OnWebException invokeDelegate = new OnWebException(_host.OnWebException);
-				object[] args = new object[] { stateToPass, casuality, webExceptionStatus, httpStatusCode, GetExceptionMessage(e), GetExceptionStackTrace(e) };
+				object[] args = new object[] { stateToPass, casuality, (MjWebExceptionStatus)webExceptionStatus, (MjHttpStatusCode)httpStatusCode, GetExceptionMessage(e), GetExceptionStackTrace(e) };
 				_invokeControl.BeginInvoke(invokeDelegate, args);
 			}
 		}
@@ -153,10 +153,6 @@ namespace Elnerex.Denali.Client
 
 		private delegate void OnApplicationException(object state, Guid casuality, ApplicationExceptionType type, String message, String stackTrace);
 		private delegate void OnFatalException(object state, Guid casuality, String message, String stackTrace, FatalExceptionType exceptionType);
-		/// <summary>
-		/// The parameter types here differ from the handler's WebExceptionStatus and HttpStatusCode
-		/// arguments, and BeginInvoke checks them only at run time.
-		/// </summary>
 		private delegate void OnWebException(object state, Guid casuality, MjWebExceptionStatus webExceptionStatus, MjHttpStatusCode statusCode, String message, String stackTrace);
 	}
 }

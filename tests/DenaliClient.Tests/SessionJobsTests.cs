@@ -240,6 +240,14 @@ namespace Elnerex.Denali.Client.Tests
 		}
 
 		[Test]
+		public void ARequestThatFailsPastItsRetriesIsReportedToTheHost()
+		{
+			_server.Stop();
+			_domain.WhoAmI("me");
+			Assert.AreEqual(MjWebExceptionStatus.ConnectFailure, _host.WaitFor("OnWebException").Args[2]);
+		}
+
+		[Test]
 		public void DeactivatedJobsWaitForActivateAndStopEndsTheSession()
 		{
 			_domain.Deactivate();
