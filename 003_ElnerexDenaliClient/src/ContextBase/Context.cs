@@ -92,8 +92,10 @@ namespace Elnerex.Denali.Client.ContextBase
                             {
                                 int length = ( int )( new FileInfo( attribute.Value ) ).Length;
                                 bytes = new byte[length];
-                                FileStream stream = File.Open( attribute.Value, FileMode.Open, FileAccess.Read, System.IO.FileShare.ReadWrite );
-                                stream.Read( bytes, 0, length );
+                                using( FileStream stream = File.Open( attribute.Value, FileMode.Open, FileAccess.Read, System.IO.FileShare.ReadWrite ) )
+                                {
+                                    stream.Read( bytes, 0, length );
+                                }
                             }
                             catch (System.IO.IOException)
                             {
@@ -162,8 +164,10 @@ namespace Elnerex.Denali.Client.ContextBase
                     {
                         int length = ( int )( new FileInfo( location ) ).Length;
                         bytes = new byte[length];
-                        FileStream stream = File.Open( location, FileMode.Open, FileAccess.Read, System.IO.FileShare.ReadWrite );
-                        stream.Read( bytes, 0, length );
+                        using( FileStream stream = File.Open( location, FileMode.Open, FileAccess.Read, System.IO.FileShare.ReadWrite ) )
+                        {
+                            stream.Read( bytes, 0, length );
+                        }
                     }
                     catch (System.IO.IOException)
                     {
