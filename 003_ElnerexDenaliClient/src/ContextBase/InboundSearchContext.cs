@@ -55,9 +55,9 @@ namespace Elnerex.Denali.Client.ContextBase
         public bool SetSpaceId(int spaceId)
         {
             // Throws KeyNotFoundException for a workspace with no entry; otherwise always returns
-            // true. The position is not reset, so a new workspace continues from the previous
-            // index.
+            // true. The position is reset, so a new workspace starts before its first entry.
             _searchedDocuments = _allSearchedDocuments[spaceId];
+            _nextDocumentIndex = -1;
             return true;
         }
     }
