@@ -326,7 +326,7 @@ namespace Elnerex.Denali.Client.ContextBase
 
 			// A null result is possible when the relationship was created without a node, for
 			// example through the single-argument NewRelationship.
-			return relationship.Node;
+			return relationship != null ? relationship.Node : null;
 		}
 
 		/// <summary>
