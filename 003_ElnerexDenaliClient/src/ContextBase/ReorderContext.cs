@@ -56,7 +56,7 @@ namespace Elnerex.Denali.Client.ContextBase
 
 					// Find our "current" element with the correct namespace.
 					// If we didn't, we might get tripped up by nodes with similar names, like <Position> and <Positions>
-					int position = 0;
+					int position = -1;
 					foreach (SchemaTypeParticle particle in particles)
 					{
 						if (particle.ParticleType == SchemaTypeParticleType.Element && particle.Name == name)
@@ -66,7 +66,7 @@ namespace Elnerex.Denali.Client.ContextBase
 					}
 
 					// Get the next one
-					if (position < particles.Count - 1)
+					if (position >= 0 && position < particles.Count - 1)
 					{
 						return particles[position + 1];
 					}
