@@ -60,6 +60,7 @@ namespace Elnerex.Denali.Client.ContextBase
         public bool SetSpaceId(int spaceId)
         {
             this._searchedDocuments = this._allSearchedDocuments[spaceId];
+            this._nextDocumentIndex = -1;
             return true;
         }
     }
