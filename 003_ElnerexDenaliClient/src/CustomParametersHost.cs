@@ -45,7 +45,7 @@ namespace Elnerex.Denali.Client
         {
             // A fresh dictionary is built on every load, so keys removed from the file disappear,
             // and a missing file yields an empty set.
-            __customParameters = new Dictionary<string, string>();
+            Dictionary<string, string> parameters = new Dictionary<string, string>();
 
             string[] lines = File.Exists(__path) ? File.ReadAllLines(__path, Encoding.UTF8) : new string[0];
             foreach (string line in lines)
@@ -67,12 +67,13 @@ namespace Elnerex.Denali.Client
                         string value = line.Substring(index + CustomParametersSeparator.Length).TrimStart();
                         // Indexer assignment lets a later definition of the same key overwrite an
                         // earlier one.
-                        __customParameters[key] = value;
+                        parameters[key] = value;
                     }
                 }
             }
             // The check time is stamped after reading, so a missing file is not rechecked until
             // ReloadDelay passes again.
+            __customParameters = parameters;
             __lastCheckTime = DateTime.Now.Ticks;
         }
 
