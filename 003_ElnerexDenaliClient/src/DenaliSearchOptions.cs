@@ -56,8 +56,9 @@ namespace Elnerex.Denali.Client
 			// 0, adding nothing.
 			int AddOriginal = _Terms;
 			// Quotes become spaces so the text cannot end the quoted XPath literal, and markup
-			// characters are escaped. This overwrites the stored search text, so a second call
-			// escapes "&amp;" again into "&amp;amp;".
+			// characters are escaped. The stored search text is overwritten here and restored
+			// before returning.
+			string originalSearchText = _searchText;
 			foreach (KeyValuePair<string, string> replacementPair in StringsToReplace)
                 _searchText = _searchText.Replace(replacementPair.Key, replacementPair.Value);
 
@@ -103,6 +104,7 @@ namespace Elnerex.Denali.Client
 
 			// With search text but no fields selected, the result is "*[]", an empty predicate.
 			retString += "]";
+			_searchText = originalSearchText;
 			return (retString);
 		}
 

@@ -399,6 +399,9 @@ namespace Elnerex.Denali.Client.Tests
 			Assert.AreEqual(2, Regex.Matches(results, "<Hit ").Count);
 			domain.SearchWorkspaceSync("s", workspace, workspaceSpace, new DenaliSearchOptions { SearchText = "nowhere", TopicText = true });
 			StringAssert.DoesNotContain("<Hit ", (string)host.WaitFor("OnEndSearch", 2).Args[2]);
+			// A filter is made per searched space: the same options give the same filter each time.
+			DenaliSearchOptions markup = new DenaliSearchOptions { SearchText = "R&D <1>", TopicText = true };
+			Assert.AreEqual(markup.ToString(), markup.ToString());
 			domain.Stop(StopUrgency.Default);
 		}
 
