@@ -89,6 +89,8 @@ namespace Elnerex.Denali.Client.Management {
 
 				foreach ( Permission	permission in this.Permissions )
 				{
+					permissionType = "";
+					permissionSpecType = "";
 					if ( permission is NewRootOccurrenceTypePermission )
 					{
 						NewRootOccurrenceTypePermission newRootOccurrenceTypePermission = permission as NewRootOccurrenceTypePermission;
