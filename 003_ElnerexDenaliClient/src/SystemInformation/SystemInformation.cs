@@ -336,7 +336,7 @@ namespace Elnerex.Denali.Client.SystemInformation
                 if (this._occurrenceTypesList == null)
                 {
                     this._occurrenceTypesList = new StringList();
-                    if (this.clientField != null && this.occurrenceTypesField != null)
+                    if (this.occurrenceTypesField != null)
                     {
                         foreach (System.Xml.XmlQualifiedName ot in this.occurrenceTypesField)
                         {
