@@ -104,7 +104,7 @@ namespace Elnerex.Denali.Client
             CustomParametersHost.SetCustomParametersDirectory(path);
             // This changes the process-wide default connection limit. It falls back to 1 when the
             // parameter is absent.
-            System.Net.ServicePointManager.DefaultConnectionLimit = CustomParametersHost.GetInt("Managed.ServicePointPanager.DefaultConnectionLimit", 1);
+            System.Net.ServicePointManager.DefaultConnectionLimit = CustomParametersHost.GetInt(CustomParameterNames.ConnectionLimit, CustomParameterDefaults.ConnectionLimit);
         }
 
         public void SetExternalBinariesDirectory(string path)

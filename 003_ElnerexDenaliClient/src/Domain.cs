@@ -1319,7 +1319,7 @@ namespace Elnerex.Denali.Client
 
 				// The initial recursion depth comes from the custom parameter, with a default of 1
 				// level when it is not set.
-				int maxDepth = CustomParametersHost.GetInt("Managed.RecurseDepth.Map.Initial", 1);
+				int maxDepth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthMapInitial, CustomParameterDefaults.RecurseDepthMapInitial);
 
 				// Reload always passes true for the content-cache flag and false for the
 				// binary-cache flag, whatever the channel was first opened with.
@@ -1732,7 +1732,7 @@ namespace Elnerex.Denali.Client
 			// Opening a specific version always bypasses the content cache, whatever the caller
 			// asked for. Despite its name, "cache" is passed as the disable flag.
 			bool cache = ((versionId != Guid.Empty) || disableContentCache);
-			int maxDepth = CustomParametersHost.GetInt("Managed.RecurseDepth.Map.Initial", 1);
+			int maxDepth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthMapInitial, CustomParameterDefaults.RecurseDepthMapInitial);
 
 			IAsyncResult result = channel.Open(id, spaceId, versionId, cache, disableBinaryCache, maxDepth,
 			                  			new XmlTextWriter(clientState.Writer),
@@ -1806,7 +1806,7 @@ namespace Elnerex.Denali.Client
 			channel.ProgressiveLoadingState = clientState;
 			channel.ProgressiveLoadingEnabled = true;
 
-			int maxDepth = CustomParametersHost.GetInt("Managed.RecurseDepth.Map.Initial", 1);
+			int maxDepth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthMapInitial, CustomParameterDefaults.RecurseDepthMapInitial);
 			// As in OpenMapInternal, a non-empty version id forces the content cache off.
 			channel.StartProgressiveOpen(id, spaceId, versionId, disableContentCache || !versionId.Equals(Guid.Empty), disableBinaryCache, maxDepth,
 			                             new XmlTextWriter(clientState.Writer),

@@ -379,7 +379,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 			RootDeclaration declaration = new RootDeclaration(rootId, versionId, inheritId, inheritSpaceId);
 			bool useIfExpired = disableContentCache || !versionId.Equals(Guid.Empty);
 			List<string> hashes = GetGlobalHashesForRetrieve();
-			int depth = CustomParametersHost.GetInt("Managed.RecurseDepth.Map.Initial", 1);
+			int depth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthMapInitial, CustomParameterDefaults.RecurseDepthMapInitial);
 			// The IfExpired threshold here is MaxGlobalHashesForExecute (50). The other Get
 			// overload passes 0.
 			retrieveXmlString = CreateRetrieveQuery(id, spaceId, declaration, useIfExpired ? null : IfExpired(id, lastTNum, MaxGlobalHashesForExecute), depth, null) + (disableBinaryCache ? string.Empty : CreateWithHashesString(hashes));
@@ -403,7 +403,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 			RootDeclaration declaration = new RootDeclaration(rootId, versionId);
 			bool useIfExpired = disableContentCache || !versionId.Equals(Guid.Empty);
 			List<string> hashes = GetGlobalHashesForRetrieve();
-			int depth = CustomParametersHost.GetInt("Managed.RecurseDepth.Other", 0);
+			int depth = CustomParametersHost.GetInt(CustomParameterNames.RecurseDepthOther, CustomParameterDefaults.RecurseDepthOther);
 
 			retrieveXmlString = CreateRetrieveQuery(id, spaceId, declaration, useIfExpired ? null : IfExpired(id, lastTNum, 0), depth, null) + (disableBinaryCache ? string.Empty : CreateWithHashesString(hashes));
 			result.Retriever.BeginRetrieve(retrieveXmlString, FallThroughAsyncCallback, result);
@@ -925,7 +925,7 @@ namespace Elnerex.Denali.Client.ChannelBase
 				// logged here, never tested.
 				if (_webExceptionsCount == TryingWebExceptionsCount)
 				{
-					_webExceptionTimeout = DateTime.Now.AddSeconds(CustomParametersHost.GetInt("Network.Retry.Duration", 30));
+					_webExceptionTimeout = DateTime.Now.AddSeconds(CustomParametersHost.GetInt(CustomParameterNames.NetworkRetryDuration, CustomParameterDefaults.NetworkRetryDuration));
 				}
 				if (_state == State.Ready || _state == State.ReadyTrying)
 				{

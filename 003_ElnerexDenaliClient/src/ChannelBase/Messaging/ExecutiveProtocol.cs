@@ -79,7 +79,7 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
 
             // The setting defaults to true, so the connection group is named unless configuration
             // turns it off.
-            if (CustomParametersHost.GetBool("Managed.Protocol.SetConnectionGroupName", true))
+            if (CustomParametersHost.GetBool(CustomParameterNames.SetConnectionGroupName, CustomParameterDefaults.SetConnectionGroupName))
             {
                 // Requests whose ConnectionGroupName differs use separate connection groups, so
                 // each label gets its own connections.

@@ -53,7 +53,7 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
         public void Init(int id, string label)
         {
             _label = label + id;
-            if (CustomParametersHost.GetBool("Managed.Protocol.SetConnectionGroupName", true))
+            if (CustomParametersHost.GetBool(CustomParameterNames.SetConnectionGroupName, CustomParameterDefaults.SetConnectionGroupName))
             {
                 ConnectionGroupName = _label;
             }
