@@ -162,7 +162,7 @@ namespace Elnerex.WebDAVFileExplorer
 			// follows depends on it.
 			Commons.SetFetchType(ref m_WebDAVTopic, fileExplorerType);
 
-			// Trigger Topic added Event. // Rev 1.0.24
+			// Trigger Topic added Event.
 			this.m_WebDAVFolderBusinessType_BusinessTopicAdded(m_app.ActiveDocument, m_WebDAVTopic);
 		}
 		#endregion
@@ -361,13 +361,13 @@ namespace Elnerex.WebDAVFileExplorer
 			//We are currently inserting a topic which will serve more than likely an sharepoint or WebDav Explorer.
 			if (aTopic.ParentTopic != null && IsHTTPHyperlink(aTopic.ParentTopic) == true)
 			{
-				// REV 1.0.34 Adding a Yes/No/Cancel question
+				// Adding a Yes/No/Cancel question
 				System.Windows.Forms.DialogResult answer = System.Windows.Forms.MessageBox.Show(Commons.GetResourceString("selectFolder"), Commons.GetResourceString("fileExplorerCaption"),
 					System.Windows.Forms.MessageBoxButtons.YesNoCancel ,
 					System.Windows.Forms.MessageBoxIcon.Question);
 				if (answer == System.Windows.Forms.DialogResult.Yes)
 				{
-					InsertSharepointFileFolder(aTopic.ParentTopic.Hyperlink.Address, ref aTopic);	// Rev 1.0.24 
+					InsertSharepointFileFolder(aTopic.ParentTopic.Hyperlink.Address, ref aTopic);
 					return;
 				}
 
@@ -897,7 +897,7 @@ namespace Elnerex.WebDAVFileExplorer
 
 		#region IDisposable Members
 
-		// Rev 1.0.34 Implement the IDisposible pattern
+		// Implement the IDisposable pattern
 		public void Dispose()
 		{
 			Dispose(true);
