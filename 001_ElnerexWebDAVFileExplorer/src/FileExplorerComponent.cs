@@ -150,20 +150,20 @@ namespace Elnerex.WebDAVFileExplorer
 			// The '&' accelerator marker is removed so it does not appear in the topic text.
 			CaptionText = CaptionText.Replace("&", "");
 
-			Topic m_WebDAVTopic = selectedTopic.AddSubTopic(CaptionText);
+			Topic webDAVTopic = selectedTopic.AddSubTopic(CaptionText);
 			// The folder type is always used here, even for the File command. The fetch type set
 			// below is what tells the kinds apart.
-			m_WebDAVTopic.BusinessTopic.BusinessTypeUri = m_BTFolderUri;
+			webDAVTopic.BusinessTopic.BusinessTypeUri = m_BTFolderUri;
 
 			// Mark a FolderExplorer Attribute to mapPart topic
-			m_WebDAVTopic.GetAttributes(Commons.FEBT_URI).SetAttributeValue("FEMapPart", "Y");
+			webDAVTopic.GetAttributes(Commons.FEBT_URI).SetAttributeValue("FEMapPart", "Y");
 
 			// The fetch type must be stored before the added handler runs, because the insert that
 			// follows depends on it.
-			Commons.SetFetchType(ref m_WebDAVTopic, fileExplorerType);
+			Commons.SetFetchType(ref webDAVTopic, fileExplorerType);
 
 			// Trigger Topic added Event.
-			this.m_WebDAVFolderBusinessType_BusinessTopicAdded(m_app.ActiveDocument, m_WebDAVTopic);
+			this.m_WebDAVFolderBusinessType_BusinessTopicAdded(m_app.ActiveDocument, webDAVTopic);
 		}
 		#endregion
 
@@ -289,9 +289,9 @@ namespace Elnerex.WebDAVFileExplorer
 									   Object pSource,
 									   ref Object pExtra)
 		{
-			// m_pTopic is null when the source is not a Topic. That case is only guarded after the
+			// pTopic is null when the source is not a Topic. That case is only guarded after the
 			// move check.
-			Topic m_pTopic = pSource as Topic;
+			Topic pTopic = pSource as Topic;
 			try
 			{
 				if (this.HasTopicMoved(ref pExtra))
@@ -301,20 +301,20 @@ namespace Elnerex.WebDAVFileExplorer
 				}
 				if (pSource is Topic)
 				{
-					String busType = m_pTopic.BusinessTopic.BusinessTypeUri;
+					String busType = pTopic.BusinessTopic.BusinessTypeUri;
 
 					if (busType == m_BTFileUri || busType == m_BTFolderUri)
 					{
 						System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-						if (m_pTopic.GetAttributes((Commons.FEBT_URI)).GetAttributeValue("FEMapPart") == "Y")
+						if (pTopic.GetAttributes((Commons.FEBT_URI)).GetAttributeValue("FEMapPart") == "Y")
 						{
-							HandleInsert(m_pTopic);
+							HandleInsert(pTopic);
 						}
 
 						// The insert may have deleted the topic (for example when the dialog was
 						// cancelled), so it is checked before use.
-						if (m_pTopic.IsValid)
-							m_pTopic.SetLevelOfDetail(1);
+						if (pTopic.IsValid)
+							pTopic.SetLevelOfDetail(1);
 
 						System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					}
@@ -329,8 +329,8 @@ namespace Elnerex.WebDAVFileExplorer
 						Commons.GetResourceString("errorNoHyperlinkCaption"),
 						System.Windows.Forms.MessageBoxButtons.OK,
 						System.Windows.Forms.MessageBoxIcon.Stop);
-					if (m_pTopic.IsValid)
-						m_pTopic.Delete();
+					if (pTopic.IsValid)
+						pTopic.Delete();
 				}
 				else
 				{
@@ -339,8 +339,8 @@ namespace Elnerex.WebDAVFileExplorer
 						Commons.GetResourceString("errorNoHyperlinkCaption"),
 						System.Windows.Forms.MessageBoxButtons.OK,
 						System.Windows.Forms.MessageBoxIcon.Stop);
-					if (m_pTopic.IsValid)
-						m_pTopic.Delete();
+					if (pTopic.IsValid)
+						pTopic.Delete();
 				}
 			}
 			catch (System.Exception ex)
@@ -728,19 +728,19 @@ namespace Elnerex.WebDAVFileExplorer
 		}
 		private void InsertWebDAVTopics(bool Insertfiles, bool Insertfolders)
 		{
-			Selection m_Selection = this.m_app.ActiveDocument.Selection;
+			Selection selection = this.m_app.ActiveDocument.Selection;
 
 			// Exactly one valid, non-empty topic selection is required. Otherwise nothing happens
 			// and no message is shown.
-			if (this.VerifyTopic(m_Selection) == false)
+			if (this.VerifyTopic(selection) == false)
 				return;
 
-			Topic selectedTopic = m_Selection.PrimaryTopic;
+			Topic selectedTopic = selection.PrimaryTopic;
 			if (selectedTopic.HasHyperlink)
 			{
 				if (IsFileSystemHyperlink(selectedTopic.Hyperlink) == true)
 				{
-					this.InsertFileSystemTopics(ref m_Selection, ref selectedTopic);
+					this.InsertFileSystemTopics(ref selection, ref selectedTopic);
 					return;
 				}
 				else
