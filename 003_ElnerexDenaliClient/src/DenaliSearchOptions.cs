@@ -56,55 +56,53 @@ namespace Elnerex.Denali.Client
 			// 0, adding nothing.
 			int AddOriginal = _Terms;
 			// Quotes become spaces so the text cannot end the quoted XPath literal, and markup
-			// characters are escaped. The stored search text is overwritten here and restored
-			// before returning.
-			string originalSearchText = _searchText;
+			// characters are escaped in a copy, so the stored search text stays as it was set.
+			string searchText = _searchText;
 			foreach (KeyValuePair<string, string> replacementPair in StringsToReplace)
-                _searchText = _searchText.Replace(replacementPair.Key, replacementPair.Value);
+                searchText = searchText.Replace(replacementPair.Key, replacementPair.Value);
 
             // Fields are written in a fixed order, and notes must stay last because that branch
             // adds no " or ".
             if (_topicText)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __TopicTextExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __TopicTextExportName, searchText);
 				retString += thisString;
 				retString += (--AddOriginal != 0 ? __OrString : string.Empty);
 			}
 
 			if (_resources)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __ResourcesExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __ResourcesExportName, searchText);
 				retString += thisString;
 				retString += (--AddOriginal != 0 ? __OrString : string.Empty);
 			}
 			if (_hyperlinks)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __HyperlinksExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __HyperlinksExportName, searchText);
 				retString += thisString;
 				retString += (--AddOriginal != 0 ? __OrString : string.Empty);
 			}
 			if (_comments)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __CommentsExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __CommentsExportName, searchText);
 				retString += thisString;
 				retString += (--AddOriginal != 0 ? __OrString : string.Empty);
 			}
 			if (_textMarkers)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __TextMarkersExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __TextMarkersExportName, searchText);
 				retString += thisString;
 				retString += (--AddOriginal != 0 ? __OrString : string.Empty);
 			}
 			// Notes are always last, so no separator follows them.
 			if (_notes)
 			{
-                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __NotesExportName, _searchText);
+                string thisString = string.Format(__ComparisonFormatString, __ContainsFunctionName, __NotesExportName, searchText);
 				retString += thisString;
 			}
 
 			// With search text but no fields selected, the result is "*[]", an empty predicate.
 			retString += "]";
-			_searchText = originalSearchText;
 			return (retString);
 		}
 
