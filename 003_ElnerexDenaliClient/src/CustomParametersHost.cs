@@ -80,9 +80,10 @@ namespace Elnerex.Denali.Client
         public static string GetString(string parameterName, string defaultValue)
         {
             RefreshIfNeeded();
-            if (__customParameters != null && __customParameters.ContainsKey(parameterName))
+            Dictionary<string, string> parameters = __customParameters;
+            if (parameters != null && parameters.ContainsKey(parameterName))
             {
-                return __customParameters[parameterName];
+                return parameters[parameterName];
             }
             return defaultValue;
         }
@@ -90,11 +91,12 @@ namespace Elnerex.Denali.Client
         public static int GetInt(string parameterName, int defaultValue)
         {
             RefreshIfNeeded();
+            Dictionary<string, string> parameters = __customParameters;
 
             int result;
-            if (__customParameters != null &&
-                __customParameters.ContainsKey(parameterName) &&
-                int.TryParse(__customParameters[parameterName], out result))
+            if (parameters != null &&
+                parameters.ContainsKey(parameterName) &&
+                int.TryParse(parameters[parameterName], out result))
             {
                 return result;
             }
@@ -105,11 +107,12 @@ namespace Elnerex.Denali.Client
         public static bool GetBool(string parameterName, bool defaultValue)
         {
             RefreshIfNeeded();
+            Dictionary<string, string> parameters = __customParameters;
 
             bool result;
-            if (__customParameters != null &&
-                __customParameters.ContainsKey(parameterName) &&
-                bool.TryParse(__customParameters[parameterName], out result))
+            if (parameters != null &&
+                parameters.ContainsKey(parameterName) &&
+                bool.TryParse(parameters[parameterName], out result))
             {
                 return result;
             }
