@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
@@ -86,6 +87,16 @@ namespace Elnerex.Denali.Client.Tests
 			Assert.Catch(() => ToServer(SampleMap), "no schema, no conversion");
 
 			AddSchemas(_application);
+			_application.InitializeSchemas();
+			Assert.AreEqual("private", ToServer(SampleMap).Root.Element(C + "View").Attribute(M + "Context")?.Value);
+
+			// A comment and line breaks inside a PropertyAnnotations block are no annotations.
+			_application.DropSchemas();
+			foreach (string file in Directory.GetFiles(Path.Combine(Examples, "schemas"), "*.xsd"))
+			{
+				_application.AddSchema(Encoding.UTF8.GetBytes(File.ReadAllText(file)
+					.Replace("<PropertyAnnotations><View", "<PropertyAnnotations>\n<!-- each user's own -->\n<View")));
+			}
 			_application.InitializeSchemas();
 			Assert.AreEqual("private", ToServer(SampleMap).Root.Element(C + "View").Attribute(M + "Context")?.Value);
 		}

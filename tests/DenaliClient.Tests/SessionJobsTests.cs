@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Threading;
+using System.Xml.XPath;
+using Microsoft.Web.Services3;
 using NUnit.Framework;
 using Elnerex.Denali.Client.ChannelBase;
+using Elnerex.Denali.Client.ChannelBase.Messaging;
 using Elnerex.Denali.Server;
 using static Elnerex.Denali.Client.Tests.RecordingDomainHost;
 
@@ -245,6 +249,29 @@ namespace Elnerex.Denali.Client.Tests
 			_server.Stop();
 			_domain.WhoAmI("me");
 			Assert.AreEqual(MjWebExceptionStatus.ConnectFailure, _host.WaitFor("OnWebException").Args[2]);
+		}
+
+		[Test]
+		public void ASynchronousRetrieveTriesAgainOnTheSameStackAsLongAsTheHandlerAsks()
+		{
+			_server.Stop();
+			Retriever retriever = new Retriever(new DomainUrlProtocols(_server.DomainUrl("Research")), 1, "RET", _host);
+			int failures = 0;
+			XPathDocument result = null;
+			// A small stack: a retry that took a frame of its own would overflow it long before the last one.
+			Thread thread = new Thread(() => result = retriever.Retrieve("<m:Retrieve xmlns:m='" + M + "'/>", (e, state) => ++failures < 3000, null), 256 * 1024);
+			thread.Start();
+			thread.Join();
+			retriever.Dispose(StopUrgency.Default);
+			Assert.AreEqual(3000, failures);
+			Assert.IsNull(result, "null once the handler declines");
+		}
+
+		private class DomainUrlProtocols : IProtocolManager
+		{
+			private readonly string _url;
+			public DomainUrlProtocols(string url) { _url = url; }
+			public void InitializeProtocol(IProtocol protocol) { ((WebServicesClientProtocol)protocol).Url = _url + "/" + protocol.Suffix; }
 		}
 
 		[Test]

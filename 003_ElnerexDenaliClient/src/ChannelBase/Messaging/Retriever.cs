@@ -21,32 +21,33 @@ namespace Elnerex.Denali.Client.ChannelBase.Messaging
 		}
 
 		/// <summary>
-		/// Each time the handler returns true, the call recurses with a fresh message. There is no
+		/// Each time the handler returns true, the call tries again with a fresh message. There is no
 		/// limit on attempts, so a handler that always returns true repeats without end.
 		/// </summary>
 		public XPathDocument Retrieve(string queryXmlString, ExceptionHandler exceptionCallback, object state)
 		{
-			Message retrieverMessage = new StringMessage(queryXmlString);
-			retrieverMessage.AssignProtocol(_protocol);
-
 			XPathDocument result = null;
+			bool retry = true;
+			while (retry)
+			{
+				retry = false;
+				Message retrieverMessage = new StringMessage(queryXmlString);
+				retrieverMessage.AssignProtocol(_protocol);
 
-			DenaliApplication.LogWriter.Log(LogLevel.LogDebug, "Messages", delegate()
-			{
-				return LogFormatter.LogWithDescription(LogLevel.LogDebug, "New retriever message " + retrieverMessage.Id, "Messages", "New RET (sync) message " + retrieverMessage.Id);
-			});
-
-			try
-			{
-				ChannelResponseMessage responseMessage = _protocol.Retrieve(retrieverMessage);
-				result = responseMessage.MessageDocument;
-			}
-			catch (Exception ex)
-			{
-				// Returns null when the handler declines to retry.
-				if (exceptionCallback(ex, state))
+				DenaliApplication.LogWriter.Log(LogLevel.LogDebug, "Messages", delegate()
 				{
-					result = Retrieve(queryXmlString, exceptionCallback, state);
+					return LogFormatter.LogWithDescription(LogLevel.LogDebug, "New retriever message " + retrieverMessage.Id, "Messages", "New RET (sync) message " + retrieverMessage.Id);
+				});
+
+				try
+				{
+					ChannelResponseMessage responseMessage = _protocol.Retrieve(retrieverMessage);
+					result = responseMessage.MessageDocument;
+				}
+				catch (Exception ex)
+				{
+					// Returns null when the handler declines to retry.
+					retry = exceptionCallback(ex, state);
 				}
 			}
 			return result;

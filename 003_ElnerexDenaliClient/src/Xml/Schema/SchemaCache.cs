@@ -401,9 +401,8 @@ namespace Elnerex.Denali.Client.Xml.Schema
             // Keys are slash-joined local names from the PropertyAnnotations child downward, for
             // example a node Topic with child Title gives keys "Topic" and "Topic/Title".
             string key = keySoFar + node.LocalName;
-            // Text and comment nodes have null Attributes, so a non-element child under an
-            // annotation would throw here.
-            if (node.Attributes.Count > 0)
+            // Text and comment nodes have null Attributes and add no key.
+            if (node.Attributes != null && node.Attributes.Count > 0)
             {
                 if (!objectCache.ContainsKey(key))
                     objectCache[key] = new Dictionary<string, string>();
