@@ -38,11 +38,12 @@ namespace Elnerex.Denali.Client.Tests
 			_application.SetCustomAttributeIsPersonalized("urn:example:owner", false);
 		}
 
-		private static void AddSchemas(DenaliApplication application)
+		/// <summary>The example's schemas, each as stored or with its text edited.</summary>
+		private static void AddSchemas(DenaliApplication application, Func<string, string> edit = null)
 		{
 			foreach (string file in Directory.GetFiles(Path.Combine(Examples, "schemas"), "*.xsd"))
 			{
-				application.AddSchema(File.ReadAllBytes(file));
+				application.AddSchema(edit == null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes(edit(File.ReadAllText(file))));
 			}
 		}
 
@@ -92,11 +93,7 @@ namespace Elnerex.Denali.Client.Tests
 
 			// A comment and line breaks inside a PropertyAnnotations block are no annotations.
 			_application.DropSchemas();
-			foreach (string file in Directory.GetFiles(Path.Combine(Examples, "schemas"), "*.xsd"))
-			{
-				_application.AddSchema(Encoding.UTF8.GetBytes(File.ReadAllText(file)
-					.Replace("<PropertyAnnotations><View", "<PropertyAnnotations>\n<!-- each user's own -->\n<View")));
-			}
+			AddSchemas(_application, xsd => xsd.Replace("<PropertyAnnotations><View", "<PropertyAnnotations>\n<!-- each user's own -->\n<View"));
 			_application.InitializeSchemas();
 			Assert.AreEqual("private", ToServer(SampleMap).Root.Element(C + "View").Attribute(M + "Context")?.Value);
 		}
